@@ -184,6 +184,15 @@ namespace com.prirofen.mesh.flash.help
 		static extern bool IsIconic(IntPtr hWnd);
 
 		public const int SW_RESTORE = 9; 
+
+		public FlashHelpPanel(string[] args)
+		{
+			InitializeComponent();
+			this.commandLineArgs = args;
+			this.version = Application.ProductVersion;
+			// CGID_IWebBrowser, the command group of the MiscCommandTarget ids.
+			this.cmdGuid = new Guid("ED016940-BD5B-11cf-BA4E-00C04FD70816");
+		}
         
 		[STAThread]
 		private static void Main(string[] args)
@@ -719,14 +728,14 @@ namespace com.prirofen.mesh.flash.help
 			{
 				// Default paths are computed once and written to settings, so later starts reuse
 				// them even if the folders move.
-				fH_helpDirPath = Path.Combine(Path.Combine(fH_rootLocation, lang), "Configuration\\HelpPanel\\Help\\");
+				fH_helpDirPath = Path.Combine(Path.Combine(fH_rootLocation, lang ?? ""), "Configuration\\HelpPanel\\Help\\");
 				settings.UserHelpDirPath = fH_helpDirPath;
 			}
 
 			if(fH_flashHelpDirPath == null || fH_howToDirPath == null)
 			{
 				string fH_appdataLocation = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-				string fH_userRootLocation = Path.Combine(Path.Combine(fH_appdataLocation, "Macromedia\\Flash MX 2004"), lang);
+				string fH_userRootLocation = Path.Combine(Path.Combine(fH_appdataLocation, "Macromedia\\Flash MX 2004"), lang ?? "");
 
 				if(fH_flashHelpDirPath == null)
 				{
