@@ -123,8 +123,7 @@ namespace com.prirofen.mesh.flash.help.search
 				initIndex();
 			}
 			
-			// Returns a new empty node; the loaded document is not turned into a tree here.
-			return new FlashTOCTreeNode();
+			return xmlNodeListToFlashTOCTreeNode(indexDocument.GetElementsByTagName("book")[0].ChildNodes);
 		}
 		public FlashTOCTreeNode Search(string searchTerm,bool matchCase, bool regEx)
 		{			
