@@ -1,0 +1,383 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using TD.SandBar;
+using Xunit;
+
+namespace com.prirofen.mesh.flash.help.tests
+{
+	/// <summary>
+	/// FlashHelpPanel made as Main makes it, with its files in Application.StartupPath and its help
+	/// directory holding the test book, a broken book and a folder without a book.
+	/// </summary>
+	public class MainWindowTests : TestFiles
+	{
+		private readonly string home = Application.StartupPath;
+		private readonly string book;
+		private readonly List<FlashHelpPanel> panels = new List<FlashHelpPanel>();
+		private readonly List<string> messageBoxes = new List<string>();
+
+		public MainWindowTests()
+		{
+			foreach (string folder in new string[] { "config", "logs", "search" })
+			{
+				if (Directory.Exists(Path.Combine(this.home, folder)))
+				{
+					Directory.Delete(Path.Combine(this.home, folder), true);
+				}
+			}
+			File.Delete(Path.Combine(this.home, "args"));
+			this.book = this.Book();
+			this.Write("broken/help_toc.xml", "<toc title=");
+			Directory.CreateDirectory(Path.Combine(this.Folder, "notes"));
+			this.settings(((AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(typeof(FlashHelpPanel).Assembly,
+				typeof(AssemblyInformationalVersionAttribute))).InformationalVersion, "");
+			Application.Idle += this.closeMessageBoxes;
+		}
+
+		/// <summary>
+		/// A message box would wait for a click that never comes: it is closed, and the test fails.
+		/// </summary>
+		private void closeMessageBoxes(object sender, EventArgs e)
+		{
+			foreach (Form form in Application.OpenForms)
+			{
+				if (form.GetType().Name == "MessageBoxForm")
+				{
+					this.messageBoxes.Add(form.Text);
+					form.Close();
+					break;
+				}
+			}
+		}
+
+		private void settings(string version, string attributes)
+		{
+			Directory.CreateDirectory(Path.Combine(this.home, "config"));
+			File.WriteAllText(Path.Combine(this.home, "config/app.config"), "<ApplicationSettings version=\"" + version
+				+ "\" flashHelpDirectory=\"" + this.Folder + "\" showFlashHowtoBooks=\"false\" showUserFlashHelpBooks=\"false\" "
+				+ attributes + " />");
+		}
+
+		private FlashHelpPanel start(params string[] args)
+		{
+			FlashHelpPanel panel = new FlashHelpPanel(args);
+			this.panels.Add(panel);
+			panel.Show();
+			return panel;
+		}
+
+		/// <summary>
+		/// Closes the window as the program ends; its args watcher stops, as with the process.
+		/// </summary>
+		private void close(FlashHelpPanel panel)
+		{
+			field<FileSystemWatcher>(panel, "fw").EnableRaisingEvents = false;
+			panel.Dispose();
+			this.panels.Remove(panel);
+		}
+
+		public override void Dispose()
+		{
+			Application.Idle -= this.closeMessageBoxes;
+			foreach (FlashHelpPanel panel in this.panels.ToArray())
+			{
+				this.close(panel);
+			}
+			base.Dispose();
+			Assert.Empty(this.messageBoxes);
+		}
+
+		private static T field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		private static void activate(FlashHelpPanel panel, string menu)
+		{
+			field<MenuButtonItem>(panel, menu).PerformClick();
+		}
+
+		private static TreeNode node(TreeNodeCollection nodes, string text)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				TreeNode found = node.Text == text ? node : MainWindowTests.node(node.Nodes, text);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		private static ResourceMenuItem menuItem(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				if (item.Text == text)
+				{
+					return (ResourceMenuItem)item;
+				}
+			}
+			return null;
+		}
+
+		private static void select(FlashHelpPanel panel, string text)
+		{
+			TreeView tree = field<TreeView>(panel, "helpTree");
+			tree.SelectedNode = node(tree.Nodes, text);
+		}
+
+		private static AxSHDocVw.AxWebBrowser browser(FlashHelpPanel panel)
+		{
+			return (AxSHDocVw.AxWebBrowser)field<TabControl>(panel, "browserTabControl").SelectedTab.Controls[0];
+		}
+
+		private static string[] results(FlashHelpPanel panel)
+		{
+			TreeView tree = field<TreeView>(panel, "searchResultsTree");
+			return tree.Nodes.Count == 0 ? new string[0] : HelpBookTests.Texts(tree.Nodes[0].Nodes);
+		}
+
+		private static void pumpUntil(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(10);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.True(done());
+		}
+
+		private static string indexSearch(FlashHelpPanel panel, string term)
+		{
+			field<TabControl>(panel, "mainTabControl").SelectedTab = field<TabPage>(panel, "searchTabPage");
+			field<ComboBox>(panel, "searchInputCombo").Text = term;
+			field<Button>(panel, "searchIndexButton").PerformClick();
+			return field<Label>(panel, "resultsLabel").Text;
+		}
+
+		[Fact]
+		public void CopiesTheSelectedNodesNameAndPath()
+		{
+			FlashHelpPanel panel = this.start();
+
+			select(panel, "Array class");
+			activate(panel, "copyNodeNameMenu");
+			Assert.Equal("Array class", Clipboard.GetText());
+			activate(panel, "copyNodePathMenu");
+			Assert.Equal(Path.Combine(this.book, "array.html"), Clipboard.GetText());
+			// A node without a page gives its folder.
+			select(panel, "Components");
+			activate(panel, "copyNodePathMenu");
+			Assert.Equal(this.book, Clipboard.GetText());
+		}
+
+		[Fact]
+		public void FindsANodeUnderTheSelectedOneAndThenTheNext()
+		{
+			FlashHelpPanel panel = this.start();
+			TreeView tree = field<TreeView>(panel, "helpTree");
+			Assert.Equal("Flash Help", tree.SelectedNode.Text);
+
+			activate(panel, "findNodeMenu");
+			FindPanel find = field<FindPanel>(panel, "findPanel");
+			field<TextBox>(find, "termField").Text = "ARRAY";
+			field<Button>(find, "findButton").PerformClick();
+			Assert.Equal("Array class", tree.SelectedNode.Text);
+
+			activate(panel, "findNextNodeMenu");
+			Assert.Equal("Array.push()", tree.SelectedNode.Text);
+		}
+
+		[Fact]
+		public void SearchesTheIndexFromTheSearchTab()
+		{
+			FlashHelpPanel panel = this.start();
+
+			Assert.Equal("Found: 2", indexSearch(panel, "array"));
+			Assert.Equal(new[] { "Array class", "Array.push()" }, results(panel));
+			Assert.Equal("AS Reference", field<TreeView>(panel, "searchResultsTree").Nodes[0].Text);
+		}
+
+		[Fact]
+		public void SearchesTheIndexForANodeFromTheTreesMenu()
+		{
+			FlashHelpPanel panel = this.start();
+
+			select(panel, "String class");
+			activate(panel, "searchHelpContext");
+
+			Assert.Same(field<TabPage>(panel, "searchTabPage"), field<TabControl>(panel, "mainTabControl").SelectedTab);
+			Assert.Equal(new[] { "String class" }, results(panel));
+		}
+
+		[Fact]
+		public void OpensAResultWithTheTermHighlighted()
+		{
+			FlashHelpPanel panel = this.start();
+			indexSearch(panel, "array");
+
+			TreeView tree = field<TreeView>(panel, "searchResultsTree");
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+
+			Assert.Equal(Path.Combine(this.book, "array.html"), browser(panel).LocationURL);
+			mshtml.IHTMLDocument2 document = (mshtml.IHTMLDocument2)browser(panel).Document;
+			pumpUntil(() => document.body.innerHTML.Contains("<span"));
+			Assert.Equal("<html><body><h1><span  style=\"background-color: #ebff40\">Array</span> class</h1><p>An <span  style=\"background-color: #ebff40\">array</span> holds values.</p></body></html>", document.body.innerHTML);
+		}
+
+		[Fact]
+		public void OpensAPageInANewTabAndClosesIt()
+		{
+			FlashHelpPanel panel = this.start();
+			TabControl tabs = field<TabControl>(panel, "browserTabControl");
+			MenuButtonItem closeTab = field<MenuButtonItem>(panel, "closeTabMenu");
+			Assert.False(closeTab.Enabled);
+
+			select(panel, "Array class");
+			activate(panel, "openInNewTabMenu");
+
+			Assert.Equal(2, tabs.TabPages.Count);
+			Assert.Equal("Array class", tabs.SelectedTab.Text);
+			Assert.Equal(Path.Combine(this.book, "array.html"), browser(panel).LocationURL);
+			Assert.True(closeTab.Enabled);
+			closeTab.PerformClick();
+			Assert.Equal(1, tabs.TabPages.Count);
+			Assert.False(closeTab.Enabled);
+		}
+
+		[Fact]
+		public void OpensAPluginsSearchInANewTab()
+		{
+			Directory.CreateDirectory(Path.Combine(this.home, "search"));
+			File.WriteAllText(Path.Combine(this.home, "search/example.xml"), @"<search name=""Example"" action=""www.search.example/find"" method=""get"">
+	<input name=""q"" user=""true""/>
+</search>");
+			FlashHelpPanel panel = this.start();
+
+			field<TabControl>(panel, "mainTabControl").SelectedTab = field<TabPage>(panel, "onlineSearchTab");
+			field<ComboBox>(panel, "searchTermCombo").Text = "array";
+			field<RadioButton>(panel, "newTabRadio").Checked = true;
+			field<Button>(panel, "pluginSearchButton").PerformClick();
+
+			Assert.Equal(2, field<TabControl>(panel, "browserTabControl").TabPages.Count);
+			Assert.Equal("Example Results", field<TabControl>(panel, "browserTabControl").SelectedTab.Text);
+			Assert.Equal("http://www.search.example/find?q=array", browser(panel).LocationURL);
+		}
+
+		[Fact]
+		public void OpensAResourceFromTheGoMenu()
+		{
+			File.WriteAllText(Path.Combine(this.home, "config/resources.xml"), "<resources><folder name=\"Docs\"><item name=\"Arrays\" url=\""
+				+ Path.Combine(this.book, "array.html") + "\"/></folder><item/></resources>");
+			FlashHelpPanel panel = this.start();
+
+			ResourceMenuItem folder = menuItem(field<MenuBarItem>(panel, "menuBarItem1").DropDownItems, "Docs");
+			Assert.Equal(1, folder.MenuItems.Count);
+			ResourceMenuItem arrays = menuItem(folder.DropDownItems, "Arrays");
+			arrays.PerformClick();
+
+			Assert.Equal("Arrays", field<TabControl>(panel, "browserTabControl").SelectedTab.Text);
+			Assert.Equal(Path.Combine(this.book, "array.html"), browser(panel).LocationURL);
+			// The entry without a name is left out and logged.
+			Assert.Contains("Error Parsing Resource node.", File.ReadAllText(Path.Combine(this.home, "logs/error.log")));
+		}
+
+		[Fact]
+		public void LogsBrokenBooksAndShowsTheRest()
+		{
+			FlashHelpPanel panel = this.start();
+
+			Assert.NotNull(node(field<TreeView>(panel, "helpTree").Nodes, "ActionScript Reference"));
+			Assert.NotNull(field<StatusBarPanel>(panel, "errorIconPanel").Icon);
+			string log = File.ReadAllText(Path.Combine(this.home, "logs/error.log"));
+			Assert.Contains("Error parsing help file.", log);
+			Assert.Contains("help_toc.xml file does not exist.", log);
+
+			activate(panel, "errorLogMenu");
+			Assert.Equal(log, field<TextBox>(field<LogViewer>(panel, "logViewer"), "logText").Text);
+		}
+
+		[Fact]
+		public void SavesPreferencesAndReadsThemAtTheNextStart()
+		{
+			FlashHelpPanel panel = this.start();
+			EventHandler clickOk = null;
+			clickOk = delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is PreferencesForm)
+					{
+						Application.Idle -= clickOk;
+						field<CheckBox>(form, "toggleOnSelectCheck").Checked = true;
+						field<Button>(form, "okButton").PerformClick();
+						break;
+					}
+				}
+			};
+			Application.Idle += clickOk;
+
+			activate(panel, "preferencesMenu");
+
+			Assert.Contains("toggleNodeOnSelect=\"true\"", File.ReadAllText(Path.Combine(this.home, "config/app.config")));
+			this.close(panel);
+			Assert.True(field<ApplicationSettings>(this.start(), "settings").ToggleNodeOnSelect);
+		}
+
+		[Fact]
+		public void SettingsOfAnotherVersionOrUnreadableFallBackToTheDefaults()
+		{
+			this.settings("0.1", "toggleNodeOnSelect=\"true\" startURL=\"about:blank\"");
+			ApplicationSettings settings = field<ApplicationSettings>(this.start(), "settings");
+			Assert.False(settings.ToggleNodeOnSelect);
+			Assert.Equal(new ApplicationSettings().StartURL, settings.StartURL);
+
+			File.WriteAllText(Path.Combine(this.home, "config/app.config"), "<ApplicationSettings");
+			Assert.Equal("base", field<ApplicationSettings>(this.start(), "settings").Theme);
+		}
+
+		[Fact]
+		public void KeepsTheToolbarLayoutForTheNextStart()
+		{
+			FlashHelpPanel panel = this.start();
+			field<TD.SandBar.ToolBar>(panel, "toolBar2").DockLine = 2;
+			field<TD.SandBar.ToolBar>(panel, "toolBar2").DockOffset = 40;
+			this.close(panel);
+
+			TD.SandBar.ToolBar toolBar2 = field<TD.SandBar.ToolBar>(this.start(), "toolBar2");
+			Assert.Equal(2, toolBar2.DockLine);
+			Assert.Equal(40, toolBar2.DockOffset);
+		}
+
+		[Fact]
+		public void CollapsesAndExpandsTheLeftPanel()
+		{
+			FlashHelpPanel panel = this.start();
+			TabControl left = field<TabControl>(panel, "mainTabControl");
+			int width = left.Width;
+
+			activate(panel, "collapseSplitterContext");
+			Assert.Equal(25, left.Width);
+			Assert.True(field<NJFLib.Controls.CollapsibleSplitter>(panel, "splitter1").Collapsed);
+			activate(panel, "expandSplitterContext");
+			Assert.Equal(width, left.Width);
+		}
+
+		[Fact]
+		public void SearchesForTheCommandLinesTermAndASecondLaunchs()
+		{
+			FlashHelpPanel panel = this.start("-s", "array");
+			Assert.Equal(new[] { "Array class", "Array.push()" }, results(panel));
+
+			File.WriteAllText(Path.Combine(this.home, "args"), "-s\nstring");
+			pumpUntil(() => results(panel).Length == 1);
+			Assert.Equal(new[] { "String class" }, results(panel));
+		}
+	}
+}
