@@ -464,9 +464,9 @@ namespace com.prirofen.mesh.flash.help
 			this.fw = new FileSystemWatcher(this.workingDir);
 			this.fw.IncludeSubdirectories = false;
 			this.fw.Filter = "args";
-			// Only LastAccess changes are watched; a write from a second launch has to update that
-			// timestamp to raise Changed.
-			this.fw.NotifyFilter = NotifyFilters.LastAccess;
+			// Only LastWrite changes are watched, so a write from a second launch raises Changed
+			// and reading the file does not.
+			this.fw.NotifyFilter = NotifyFilters.LastWrite;
 			this.fw.Changed +=new FileSystemEventHandler(fw_Changed);
 			this.fw.EnableRaisingEvents = true;
 		}
@@ -2229,10 +2229,14 @@ namespace com.prirofen.mesh.flash.help
 
 		protected override void Dispose( bool disposing )
 		{
-            // Settings are saved on dispose; a failure is logged and never stops shutdown.
+            // Settings are saved on the first dispose, while the toolbars are still there (Mono
+            // disposes the form twice at exit); a failure is logged and never stops shutdown.
             try
 			{
-				this.saveSettings();
+				if(!this.IsDisposed)
+				{
+					this.saveSettings();
+				}
 			}
             catch(Exception ex)
 			{
@@ -2748,7 +2752,7 @@ namespace com.prirofen.mesh.flash.help
 
 		private void viewCloseAllNodesHereMenuItem_Click(object sender, System.EventArgs e)
 		{
-			this.helpTree.SelectedNode.Collapse();
+			this.helpTree.SelectedNode.Collapse(false);
 		}
 
 		private void closeNodeContext_Click(object sender, System.EventArgs e)
@@ -2758,7 +2762,7 @@ namespace com.prirofen.mesh.flash.help
 
 		private void closeAllNodesContext_Click(object sender, System.EventArgs e)
 		{
-			this.helpTree.CollapseAll();
+			this.helpTree.SelectedNode.Collapse(false);
 		}
 
 		private void copyNodeNameMenu_Click(object sender, System.EventArgs e)
@@ -2988,8 +2992,8 @@ namespace com.prirofen.mesh.flash.help
 					bounds = this.browserTabControl.GetTabRect(i);
 					// Each tab rectangle is turned into screen coordinates and compared with the
 					// click point; lastBrowserTabIndex stays -1 when no tab contains it.
-					bounds = tab.RectangleToScreen(bounds);
-					if(screenPoint.X > bounds.Left && screenPoint.X < bounds.Right && screenPoint.Y < bounds.Top && screenPoint.Y < bounds.Bottom)
+					bounds = this.browserTabControl.RectangleToScreen(bounds);
+					if(screenPoint.X > bounds.Left && screenPoint.X < bounds.Right && screenPoint.Y > bounds.Top && screenPoint.Y < bounds.Bottom)
 					{
 						this.lastBrowserTabIndex = i;
 						break;
@@ -3071,7 +3075,10 @@ namespace com.prirofen.mesh.flash.help
 			string term = searchInputCombo.Text;
 			com.prirofen.mesh.utils.ComboBoxUtils.AddStringToCombo(searchInputCombo, term, 10);
 			
+			// Mono selects another old result while clearing; that selection opens nothing.
+			this.searchResultsTree.AfterSelect -= this.searchResultsTree_AfterSelect;
 			this.searchResultsTree.Nodes.Clear();
+			this.searchResultsTree.AfterSelect += this.searchResultsTree_AfterSelect;
 			
 			IDictionaryEnumerator e1 = this.searchIndexes.GetEnumerator();
 

@@ -95,7 +95,7 @@ namespace com.prirofen.mesh.flash.help
 			{
 				foreach(HelpPath helpPath in helpPaths)
 				{
-					this.helpPathListBox.Items.Add((object)helpPath);
+					this.helpPathListBox.Items.Add((object)new HelpPath(helpPath.Path, helpPath.Name));
 				}
 			}
 			// If the arrow image resource is missing or unreadable, the picture box stays empty

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -18,6 +19,8 @@ namespace com.prirofen.mesh.flash.help.tests
 		private readonly string book;
 		private readonly List<FlashHelpPanel> panels = new List<FlashHelpPanel>();
 		private readonly List<string> messageBoxes = new List<string>();
+		private readonly string version = ((AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(
+			typeof(FlashHelpPanel).Assembly, typeof(AssemblyInformationalVersionAttribute))).InformationalVersion;
 
 		public MainWindowTests()
 		{
@@ -32,8 +35,7 @@ namespace com.prirofen.mesh.flash.help.tests
 			this.book = this.Book();
 			this.Write("broken/help_toc.xml", "<toc title=");
 			Directory.CreateDirectory(Path.Combine(this.Folder, "notes"));
-			this.settings(((AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(typeof(FlashHelpPanel).Assembly,
-				typeof(AssemblyInformationalVersionAttribute))).InformationalVersion, "");
+			this.settings(this.version, "");
 			Application.Idle += this.closeMessageBoxes;
 		}
 
@@ -53,12 +55,12 @@ namespace com.prirofen.mesh.flash.help.tests
 			}
 		}
 
-		private void settings(string version, string attributes)
+		private void settings(string version, string attributes, string children = "")
 		{
 			Directory.CreateDirectory(Path.Combine(this.home, "config"));
 			File.WriteAllText(Path.Combine(this.home, "config/app.config"), "<ApplicationSettings version=\"" + version
 				+ "\" flashHelpDirectory=\"" + this.Folder + "\" showFlashHowtoBooks=\"false\" showUserFlashHelpBooks=\"false\" "
-				+ attributes + " />");
+				+ attributes + ">" + children + "</ApplicationSettings>");
 		}
 
 		private FlashHelpPanel start(params string[] args)
@@ -70,11 +72,13 @@ namespace com.prirofen.mesh.flash.help.tests
 		}
 
 		/// <summary>
-		/// Closes the window as the program ends; its args watcher stops, as with the process.
+		/// Closes the window as File > Exit does under Mono, which closes and then disposes it; its
+		/// args watcher stops, as with the process.
 		/// </summary>
 		private void close(FlashHelpPanel panel)
 		{
 			field<FileSystemWatcher>(panel, "fw").EnableRaisingEvents = false;
+			panel.Close();
 			panel.Dispose();
 			this.panels.Remove(panel);
 		}
@@ -178,6 +182,30 @@ namespace com.prirofen.mesh.flash.help.tests
 		}
 
 		[Fact]
+		public void OpensAndClosesTheSelectedNodesChildren()
+		{
+			FlashHelpPanel panel = this.start();
+			TreeView tree = field<TreeView>(panel, "helpTree");
+			select(panel, "ActionScript Reference");
+			TreeNode book = tree.SelectedNode;
+
+			activate(panel, "viewOpenAllNodesHereMenuItem");
+			Assert.True(node(book.Nodes, "Array class").IsExpanded);
+			activate(panel, "viewCloseAllNodesHereMenuItem");
+			Assert.False(book.IsExpanded);
+			activate(panel, "viewOpenNodeMenuItem");
+			Assert.False(node(book.Nodes, "Dictionary").IsExpanded);
+
+			// The tree's menu acts on the selected node alone.
+			activate(panel, "openAllNodesContext");
+			activate(panel, "closeAllNodesContext");
+			Assert.True(book.Parent.IsExpanded);
+			Assert.False(book.IsExpanded);
+			activate(panel, "openNodeContext");
+			Assert.False(node(book.Nodes, "Dictionary").IsExpanded);
+		}
+
+		[Fact]
 		public void FindsANodeUnderTheSelectedOneAndThenTheNext()
 		{
 			FlashHelpPanel panel = this.start();
@@ -202,6 +230,11 @@ namespace com.prirofen.mesh.flash.help.tests
 			Assert.Equal("Found: 2", indexSearch(panel, "array"));
 			Assert.Equal(new[] { "Array class", "Array.push()" }, results(panel));
 			Assert.Equal("AS Reference", field<TreeView>(panel, "searchResultsTree").Nodes[0].Text);
+
+			// The next search replaces the results and opens none of the old ones.
+			string page = browser(panel).LocationURL;
+			Assert.Equal("Found: 1", indexSearch(panel, "string"));
+			Assert.Equal(page, browser(panel).LocationURL);
 		}
 
 		[Fact]
@@ -249,6 +282,15 @@ namespace com.prirofen.mesh.flash.help.tests
 			closeTab.PerformClick();
 			Assert.Equal(1, tabs.TabPages.Count);
 			Assert.False(closeTab.Enabled);
+
+			// The tab menu closes the tab right-clicked near its left edge.
+			activate(panel, "openInNewTabMenu");
+			Rectangle second = tabs.GetTabRect(1);
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tabs,
+				new object[] { new MouseEventArgs(MouseButtons.Right, 1, second.Left + 2, second.Top + second.Height / 2, 0) });
+			activate(panel, "closeBrowserTabContext");
+			Assert.Equal(1, tabs.TabPages.Count);
+			Assert.Equal("Latest News", tabs.SelectedTab.Text);
 		}
 
 		[Fact]
@@ -306,28 +348,50 @@ namespace com.prirofen.mesh.flash.help.tests
 		[Fact]
 		public void SavesPreferencesAndReadsThemAtTheNextStart()
 		{
+			this.settings(this.version, "", "<HelpPaths><HelpPath><Path>" + this.Write("flex/toc.xml",
+				"<?xml version=\"1.0\"?><WebWorksHelpTOC><e t=\"Intro\" l=\"intro.html\"/></WebWorksHelpTOC>") + "</Path><Name>Flex Help</Name></HelpPath></HelpPaths>");
 			FlashHelpPanel panel = this.start();
-			EventHandler clickOk = null;
-			clickOk = delegate
+
+			// Cancel drops a help path's rename.
+			preferences(panel, delegate(Form form)
+			{
+				TextBox name = field<TextBox>(form, "helpPathNameField");
+				name.Text = "Flex Help2";
+				typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(name, new object[] { new KeyEventArgs(Keys.D2) });
+				field<Button>(form, "cancelButton").PerformClick();
+			});
+			Assert.Equal("Flex Help", field<ApplicationSettings>(panel, "settings").HelpPaths[0].Name);
+
+			preferences(panel, delegate(Form form)
+			{
+				field<CheckBox>(form, "toggleOnSelectCheck").Checked = true;
+				field<Button>(form, "okButton").PerformClick();
+			});
+			Assert.Contains("toggleNodeOnSelect=\"true\"", File.ReadAllText(Path.Combine(this.home, "config/app.config")));
+			this.close(panel);
+			Assert.True(field<ApplicationSettings>(this.start(), "settings").ToggleNodeOnSelect);
+		}
+
+		/// <summary>
+		/// Opens Preferences and hands the dialog, once shown, to the user's part.
+		/// </summary>
+		private static void preferences(FlashHelpPanel panel, Action<Form> user)
+		{
+			EventHandler shown = null;
+			shown = delegate
 			{
 				foreach (Form form in Application.OpenForms)
 				{
 					if (form is PreferencesForm)
 					{
-						Application.Idle -= clickOk;
-						field<CheckBox>(form, "toggleOnSelectCheck").Checked = true;
-						field<Button>(form, "okButton").PerformClick();
+						Application.Idle -= shown;
+						user(form);
 						break;
 					}
 				}
 			};
-			Application.Idle += clickOk;
-
+			Application.Idle += shown;
 			activate(panel, "preferencesMenu");
-
-			Assert.Contains("toggleNodeOnSelect=\"true\"", File.ReadAllText(Path.Combine(this.home, "config/app.config")));
-			this.close(panel);
-			Assert.True(field<ApplicationSettings>(this.start(), "settings").ToggleNodeOnSelect);
 		}
 
 		[Fact]
@@ -378,6 +442,14 @@ namespace com.prirofen.mesh.flash.help.tests
 			File.WriteAllText(Path.Combine(this.home, "args"), "-s\nstring");
 			pumpUntil(() => results(panel).Length == 1);
 			Assert.Equal(new[] { "String class" }, results(panel));
+			// Reading the file is no new write: the search does not run again.
+			field<TreeView>(panel, "searchResultsTree").Nodes.Clear();
+			DateTime end = DateTime.Now.AddSeconds(1);
+			while (DateTime.Now < end)
+			{
+				Application.DoEvents();
+			}
+			Assert.Empty(results(panel));
 		}
 	}
 }
