@@ -1,6 +1,6 @@
 // Stand-in for NJFLib.Controls.CollapsibleSplitter, a free splitter control that no registry serves: a
-// plain Splitter that keeps the collapsed state, shows it with an arrow and draws its 3D border. A click
-// that is not a drag raises Click; the form sizes the collapsed panel itself.
+// plain Splitter that keeps the collapsed state, shows it with an arrow and draws its 3D border. A left
+// click that is not a drag raises Click; the form sizes the collapsed panel itself.
 using System.Windows.Forms;
 
 namespace NJFLib.Controls
@@ -63,7 +63,7 @@ namespace NJFLib.Controls
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
-			if (this.clicked && e.Location == this.pressedAt)
+			if (this.clicked && e.Button == MouseButtons.Left && e.Location == this.pressedAt)
 			{
 				base.OnClick(e);
 			}

@@ -207,7 +207,7 @@ namespace TD.SandBar
 				return;
 			}
 			this.dragging = false;
-			Point drop = this.Parent.PointToClient(this.PointToScreen(mea.Location));
+			Point drop = this.Parent.PointToClient(Control.MousePosition);
 			int line = this.dockLine;
 			int lastLine = 0;
 			foreach (Control control in this.Parent.Controls)
@@ -402,6 +402,11 @@ namespace TD.SandBar
 
 		private void dropDown_Opening(object sender, CancelEventArgs e)
 		{
+			if (!this.Enabled)
+			{
+				e.Cancel = true;
+				return;
+			}
 			this.DropDown.ImageList = this.Owner == null ? null : this.Owner.ImageList;
 			if (this.BeforePopup != null)
 			{
