@@ -104,6 +104,19 @@ namespace com.prirofen.mesh.flash.help.tests
 			field<MenuButtonItem>(panel, menu).PerformClick();
 		}
 
+		/// <summary>
+		/// Raises a control's event as the user's mouse or keyboard does, through its On method.
+		/// </summary>
+		private static void raise(Control control, string onEvent, EventArgs e)
+		{
+			typeof(Control).GetMethod(onEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+		}
+
+		private static void click(TreeNode node, MouseButtons button)
+		{
+			raise(node.TreeView, "OnMouseUp", new MouseEventArgs(button, 1, node.Bounds.X + 2, node.Bounds.Y + node.Bounds.Height / 2, 0));
+		}
+
 		private static TreeNode node(TreeNodeCollection nodes, string text)
 		{
 			foreach (TreeNode node in nodes)
@@ -182,19 +195,31 @@ namespace com.prirofen.mesh.flash.help.tests
 		}
 
 		[Fact]
-		public void OpensAndClosesTheSelectedNodesChildren()
+		public void BrowsesTheTreeFromTheViewAndTreeMenus()
 		{
+			this.settings(this.version, "toggleNodeOnSelect=\"true\"");
 			FlashHelpPanel panel = this.start();
 			TreeView tree = field<TreeView>(panel, "helpTree");
+			activate(panel, "openAllNodesMenu");
+			Assert.True(node(tree.Nodes, "Array class").IsExpanded);
+			activate(panel, "closeAllNodesMenu");
+			Assert.False(tree.Nodes[0].IsExpanded);
+
 			select(panel, "ActionScript Reference");
 			TreeNode book = tree.SelectedNode;
+			TreeNode dictionary = node(book.Nodes, "ActionScript Dictionary");
+			activate(panel, "viewOpenNodeMenuItem");
+			Assert.True(book.IsExpanded);
+			Assert.False(dictionary.IsExpanded);
+			activate(panel, "viewCloseNodeMenuItem");
+			Assert.False(book.IsExpanded);
 
 			activate(panel, "viewOpenAllNodesHereMenuItem");
 			Assert.True(node(book.Nodes, "Array class").IsExpanded);
 			activate(panel, "viewCloseAllNodesHereMenuItem");
 			Assert.False(book.IsExpanded);
 			activate(panel, "viewOpenNodeMenuItem");
-			Assert.False(node(book.Nodes, "Dictionary").IsExpanded);
+			Assert.False(dictionary.IsExpanded);
 
 			// The tree's menu acts on the selected node alone.
 			activate(panel, "openAllNodesContext");
@@ -202,7 +227,14 @@ namespace com.prirofen.mesh.flash.help.tests
 			Assert.True(book.Parent.IsExpanded);
 			Assert.False(book.IsExpanded);
 			activate(panel, "openNodeContext");
-			Assert.False(node(book.Nodes, "Dictionary").IsExpanded);
+			Assert.False(dictionary.IsExpanded);
+
+			// A click on a book without a page opens it, and the next closes it.
+			TreeNode components = node(book.Nodes, "Components");
+			click(components, MouseButtons.Left);
+			Assert.True(components.IsExpanded);
+			click(components, MouseButtons.Left);
+			Assert.False(components.IsExpanded);
 		}
 
 		[Fact]
@@ -286,11 +318,52 @@ namespace com.prirofen.mesh.flash.help.tests
 			// The tab menu closes the tab right-clicked near its left edge.
 			activate(panel, "openInNewTabMenu");
 			Rectangle second = tabs.GetTabRect(1);
-			typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tabs,
-				new object[] { new MouseEventArgs(MouseButtons.Right, 1, second.Left + 2, second.Top + second.Height / 2, 0) });
+			raise(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, second.Left + 2, second.Top + second.Height / 2, 0));
 			activate(panel, "closeBrowserTabContext");
 			Assert.Equal(1, tabs.TabPages.Count);
 			Assert.Equal("Latest News", tabs.SelectedTab.Text);
+		}
+
+		[Fact]
+		public void WalksATabsHistory()
+		{
+			FlashHelpPanel panel = this.start();
+			TreeView tree = field<TreeView>(panel, "helpTree");
+			tree.ExpandAll();
+			string array = Path.Combine(this.book, "array.html");
+			click(node(tree.Nodes, "Array class"), MouseButtons.Left);
+			click(node(tree.Nodes, "String class"), MouseButtons.Left);
+			Assert.Equal(Path.Combine(this.book, "string.html"), browser(panel).LocationURL);
+
+			activate(panel, "browserBackMenu");
+			Assert.Equal(array, browser(panel).LocationURL);
+			activate(panel, "browserForwardMenu");
+			Assert.Equal(Path.Combine(this.book, "string.html"), browser(panel).LocationURL);
+			activate(panel, "browserBackMenu");
+			File.WriteAllText(array, "<html><body>Changed</body></html>");
+			activate(panel, "browserReloadMenu");
+			Assert.Equal(array, browser(panel).LocationURL);
+			Assert.Equal("<html><body>Changed</body></html>", ((mshtml.IHTMLDocument2)browser(panel).Document).body.innerHTML);
+			activate(panel, "homePageMenu");
+			Assert.Equal(field<ApplicationSettings>(panel, "settings").StartURL, browser(panel).LocationURL);
+			Assert.Equal(1, field<TabControl>(panel, "browserTabControl").TabPages.Count);
+		}
+
+		[Fact]
+		public void OpensANodeOfTheDictionaryInLiveDocs()
+		{
+			FlashHelpPanel panel = this.start();
+			TreeView tree = field<TreeView>(panel, "helpTree");
+			tree.ExpandAll();
+
+			click(node(tree.Nodes, "Array class"), MouseButtons.Right);
+			Assert.True(field<MenuButtonItem>(panel, "livedocsContext").Enabled);
+			activate(panel, "openLivedDocsCurrentContext");
+			Assert.Equal("LD : Array class", field<TabControl>(panel, "browserTabControl").SelectedTab.Text);
+			Assert.EndsWith("&file=array.htm", browser(panel).LocationURL);
+
+			click(node(tree.Nodes, "Button"), MouseButtons.Right);
+			Assert.False(field<MenuButtonItem>(panel, "livedocsContext").Enabled);
 		}
 
 		[Fact]
@@ -346,6 +419,33 @@ namespace com.prirofen.mesh.flash.help.tests
 		}
 
 		[Fact]
+		public void KeepsTheWindowOnTopForTheNextStart()
+		{
+			FlashHelpPanel panel = this.start();
+
+			activate(panel, "alwayOnTopMenu");
+			Assert.True(panel.TopMost);
+			this.close(panel);
+			Assert.Contains("topMost=\"true\"", File.ReadAllText(Path.Combine(this.home, "config/app.config")));
+		}
+
+		[Fact]
+		public void ShowsTheAboutBox()
+		{
+			FlashHelpPanel panel = this.start();
+			string[] texts = null;
+
+			dialog<AboutPanel>(panel, "aboutMenu", delegate(Form form)
+			{
+				texts = new[] { field<Label>(form, "nameLabel").Text, field<Label>(form, "typeLabel").Text };
+				form.Close();
+			});
+
+			Assert.Equal("Flash Resource Manager", texts[0]);
+			Assert.StartsWith("Version " + this.version + ",", texts[1]);
+		}
+
+		[Fact]
 		public void SavesPreferencesAndReadsThemAtTheNextStart()
 		{
 			this.settings(this.version, "", "<HelpPaths><HelpPath><Path>" + this.Write("flex/toc.xml",
@@ -353,16 +453,16 @@ namespace com.prirofen.mesh.flash.help.tests
 			FlashHelpPanel panel = this.start();
 
 			// Cancel drops a help path's rename.
-			preferences(panel, delegate(Form form)
+			dialog<PreferencesForm>(panel, "preferencesMenu", delegate(Form form)
 			{
 				TextBox name = field<TextBox>(form, "helpPathNameField");
 				name.Text = "Flex Help2";
-				typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(name, new object[] { new KeyEventArgs(Keys.D2) });
+				raise(name, "OnKeyUp", new KeyEventArgs(Keys.D2));
 				field<Button>(form, "cancelButton").PerformClick();
 			});
 			Assert.Equal("Flex Help", field<ApplicationSettings>(panel, "settings").HelpPaths[0].Name);
 
-			preferences(panel, delegate(Form form)
+			dialog<PreferencesForm>(panel, "preferencesMenu", delegate(Form form)
 			{
 				field<CheckBox>(form, "toggleOnSelectCheck").Checked = true;
 				field<Button>(form, "okButton").PerformClick();
@@ -373,16 +473,16 @@ namespace com.prirofen.mesh.flash.help.tests
 		}
 
 		/// <summary>
-		/// Opens Preferences and hands the dialog, once shown, to the user's part.
+		/// Opens a dialog from its menu item and hands it, once shown, to the user's part.
 		/// </summary>
-		private static void preferences(FlashHelpPanel panel, Action<Form> user)
+		private static void dialog<T>(FlashHelpPanel panel, string menu, Action<Form> user) where T : Form
 		{
 			EventHandler shown = null;
 			shown = delegate
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form is PreferencesForm)
+					if (form is T)
 					{
 						Application.Idle -= shown;
 						user(form);
@@ -391,7 +491,7 @@ namespace com.prirofen.mesh.flash.help.tests
 				}
 			};
 			Application.Idle += shown;
-			activate(panel, "preferencesMenu");
+			activate(panel, menu);
 		}
 
 		[Fact]

@@ -13,12 +13,12 @@ namespace com.prirofen.mesh.flash.help.tests
 	{
 		public const string Toc = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <toc title=""ActionScript Reference"">
-	<book1 name=""Dictionary"" href=""dict.html""/>
+	<book1 name=""ActionScript Dictionary"" href=""dict.html""/>
 	<page2 name=""Array class"" href=""array.html""/>
 	<page3 name=""Array.push()"" href=""push.html""/>
 	<page2 name=""String class"" href=""string.html""/>
 	<book1 name=""Components""/>
-	<page2 name=""Button""/>
+	<page2 name=""Button"" href=""button.html""/>
 </toc>";
 
 		public const string Index = @"<?xml version=""1.0"" encoding=""utf-8""?>
