@@ -2582,7 +2582,10 @@ namespace com.prirofen.mesh.flash.help
 			// The last tab is never removed, and -1 (no tab under the click) is ignored.
 			if(this.browserTabControl.TabPages.Count > 1 && tabIndex > -1)
 			{
+				TabPage tab = this.browserTabControl.TabPages[tabIndex];
 				this.browserTabControl.Controls.RemoveAt(tabIndex);
+				// The page and its browser are released with the tab.
+				tab.Dispose();
 				// Resets the remembered tab, because indexes after the removed tab have shifted.
 				lastBrowserTabIndex = -1;
 				this.checkCloseTabStatus();
@@ -3050,6 +3053,11 @@ namespace com.prirofen.mesh.flash.help
 
 		private void openInBrowserBrowserContext_Click(object sender, System.EventArgs e)
 		{
+			// -1 (no tab under the click) is ignored, as in removeBrowserTab.
+			if(this.lastBrowserTabIndex < 0)
+			{
+				return;
+			}
 			AxSHDocVw.AxWebBrowser browser = (AxSHDocVw.AxWebBrowser)this.browserTabControl.TabPages[this.lastBrowserTabIndex].Controls[0];
 			this.openUrlInShell(browser.LocationURL);
 		}
@@ -3147,10 +3155,12 @@ namespace com.prirofen.mesh.flash.help
 					MessageBox.Show("No results searching for \"" + term + "\".", "Flash Help Panel", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
-				// On a search error, the label, expansion and selection below are skipped; the
-				// finally block still resets the cursor and progress bar.
+				// On a search error, such as an invalid regular expression, the user is told, and
+				// the label, expansion and selection below are skipped; the finally block still
+				// resets the cursor and progress bar.
+				MessageBox.Show("Error searching for \"" + term + "\".\n\n" + ex.Message, "Flash Help Panel", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
 			finally
@@ -3727,10 +3737,10 @@ namespace com.prirofen.mesh.flash.help
 				match = System.Text.RegularExpressions.Regex.Escape(match);
 			} 
 			System.Text.RegularExpressions.RegexOptions opts =  this.lastSearch.MatchCase ? System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase;
-			// Matches are wrapped in a colored span across the body's raw innerHTML, so text
-			// inside tags and attributes can match as well. Example: a term "b" with color
-			// "#ebff40" turns "abc" into "a<span ...>b</span>c".
-			string replaceResult = System.Text.RegularExpressions.Regex.Replace(html, "(?<MATCH>(" + match  + "))", "<span  style=\"background-color: "+ this.settings.SearchTermHighlightColor +"\">${MATCH}</span>", opts);
+			// Matches are wrapped in a colored span across the body's raw innerHTML, but not inside
+			// a tag (no ">" follows before the next "<") or an entity. Example: a term "b" with
+			// color "#ebff40" turns "abc" into "a<span ...>b</span>c".
+			string replaceResult = System.Text.RegularExpressions.Regex.Replace(html, "(?<!&[#\\w]*)(?<MATCH>(" + match  + "))(?![^<>]*>)", "<span  style=\"background-color: "+ this.settings.SearchTermHighlightColor +"\">${MATCH}</span>", opts);
 			doc.body.innerHTML = replaceResult;
 			// Unhooks after the first completed document, so later navigations in this tab are not
 			// highlighted.

@@ -134,7 +134,16 @@ namespace  com.prirofen.mesh.flash.help
 			vreader.ValidationEventHandler += invalidXMLEventHandler;
 			
 			XmlDocument document = new XmlDocument();		
-			document.Load(vreader);
+			try
+			{
+				document.Load(vreader);
+			}
+			finally
+			{
+				// The readers are closed once the file is loaded, also when validation throws.
+				reader.Close();
+				vreader.Close();
+			}
 			
 			//get author and website
 			XmlNode authorNode = document.DocumentElement.GetElementsByTagName("author")[0];			
@@ -296,11 +305,7 @@ namespace  com.prirofen.mesh.flash.help
 				}			
 			} //end of child loop
 
-			// The readers are closed only on success; if validation or lookup throws, they stay
-			// open until collected.
 			document = null;		
-			reader.Close();
-			vreader.Close();			
 		}		
 			
 		private void initImageList()

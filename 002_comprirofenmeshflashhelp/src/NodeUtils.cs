@@ -93,9 +93,9 @@ namespace com.prirofen.mesh.flash.help
 				}
 				case ".swf":
 				{
-					// The FileInfo uses the lowercased, trimmed path, which gives the same file on
-					// case-insensitive file systems.
-					FileInfo f = new FileInfo(p);
+					// The FileInfo uses the path as given, since only the extension is lowercased
+					// for the type.
+					FileInfo f = new FileInfo(path);
 					// A non-empty .swf or .html gives the *_FILE type; a zero-length file gives
 					// the plain type.
 					if(f.Length > 0)
@@ -110,7 +110,7 @@ namespace com.prirofen.mesh.flash.help
 				case ".htm":
 				case ".html":
 				{
-					FileInfo f = new FileInfo(p);
+					FileInfo f = new FileInfo(path);
 					if(f.Length > 0)
 					{
 						return TYPE_HTML_FILE;

@@ -982,8 +982,7 @@ namespace com.prirofen.mesh.flash.help
 			StreamReader reader = null;
 			try
 			{
-				// Only the reader is closed here. Read or parse exceptions are not caught and
-				// reach the caller.
+				// A file that cannot be read or parsed is not help XML.
 				reader = new StreamReader(path);
 				XmlDocument doc = new XmlDocument();
 				// With no resolver, external DTDs and entities referenced by the file are not
@@ -993,6 +992,10 @@ namespace com.prirofen.mesh.flash.help
 				// A file counts as help XML only when its root element matches this name.
 				XmlNodeList nodes = doc.SelectNodes("/WebWorksHelpTOC");
 				isValid = (nodes.Count > 0);
+			}
+			catch(Exception)
+			{
+				isValid = false;
 			}
 			finally
 			{

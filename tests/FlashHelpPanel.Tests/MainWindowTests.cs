@@ -285,7 +285,8 @@ namespace com.prirofen.mesh.flash.help.tests
 		public void OpensAResultWithTheTermHighlighted()
 		{
 			FlashHelpPanel panel = this.start();
-			indexSearch(panel, "array");
+			File.WriteAllText(Path.Combine(this.book, "array.html"), "<html><body><a href=\"array.html\">Array &amp; push</a></body></html>");
+			indexSearch(panel, "a");
 
 			TreeView tree = field<TreeView>(panel, "searchResultsTree");
 			tree.SelectedNode = tree.Nodes[0].Nodes[0];
@@ -293,7 +294,9 @@ namespace com.prirofen.mesh.flash.help.tests
 			Assert.Equal(Path.Combine(this.book, "array.html"), browser(panel).LocationURL);
 			mshtml.IHTMLDocument2 document = (mshtml.IHTMLDocument2)browser(panel).Document;
 			pumpUntil(() => document.body.innerHTML.Contains("<span"));
-			Assert.Equal("<html><body><h1><span  style=\"background-color: #ebff40\">Array</span> class</h1><p>An <span  style=\"background-color: #ebff40\">array</span> holds values.</p></body></html>", document.body.innerHTML);
+			// Only the text is marked: not a tag's name or attributes, nor an entity.
+			string mark = "<span  style=\"background-color: #ebff40\">";
+			Assert.Equal("<html><body><a href=\"array.html\">" + mark + "A</span>rr" + mark + "a</span>y &amp; push</a></body></html>", document.body.innerHTML);
 		}
 
 		[Fact]
@@ -322,6 +325,9 @@ namespace com.prirofen.mesh.flash.help.tests
 			activate(panel, "closeBrowserTabContext");
 			Assert.Equal(1, tabs.TabPages.Count);
 			Assert.Equal("Latest News", tabs.SelectedTab.Text);
+			// Beside the tabs no tab is hit, and Open in Browser does nothing.
+			raise(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, tabs.GetTabRect(0).Right + 20, second.Top + second.Height / 2, 0));
+			activate(panel, "openInBrowserBrowserContext");
 		}
 
 		[Fact]
@@ -461,6 +467,30 @@ namespace com.prirofen.mesh.flash.help.tests
 				field<Button>(form, "cancelButton").PerformClick();
 			});
 			Assert.Equal("Flex Help", field<ApplicationSettings>(panel, "settings").HelpPaths[0].Name);
+
+			// A file that is no XML at all gets the format warning.
+			dialog<PreferencesForm>(panel, "preferencesMenu", delegate(Form form)
+			{
+				field<OpenFileDialog>(form, "openHelpFileDialog").FileName = this.Write("notes.txt", "no xml");
+				EventHandler open = null;
+				open = delegate
+				{
+					foreach (Form fileDialog in Application.OpenForms)
+					{
+						if (fileDialog.Text == "Open")
+						{
+							Application.Idle -= open;
+							((Button)fileDialog.AcceptButton).PerformClick();
+							break;
+						}
+					}
+				};
+				Application.Idle += open;
+				raise(field<Button>(form, "addHelpButton"), "OnClick", EventArgs.Empty);
+				field<Button>(form, "cancelButton").PerformClick();
+			});
+			Assert.Equal(new[] { "Invalid Help XML Format" }, this.messageBoxes);
+			this.messageBoxes.Clear();
 
 			dialog<PreferencesForm>(panel, "preferencesMenu", delegate(Form form)
 			{

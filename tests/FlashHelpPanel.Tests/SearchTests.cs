@@ -17,7 +17,8 @@ namespace com.prirofen.mesh.flash.help.tests
 		public void CollectionSearchReturnsTheHitsOfEachIndexThatHasAny()
 		{
 			FlashSearchIndexCollection indexes = new FlashSearchIndexCollection();
-			indexes.Add("AS Reference", this.index());
+			FlashSearchIndex reference = this.index();
+			indexes.Add("AS Reference", reference);
 			indexes.Add("Other", new FlashSearchIndex(this.Write("other/help_search_index.xml",
 				@"<index><book title=""Other""><entry title=""Loops"" href=""loops.html"" text=""for and while""/></book></index>")));
 
@@ -28,6 +29,8 @@ namespace com.prirofen.mesh.flash.help.tests
 			Assert.Equal(new[] { "Array class", "Array.push()" }, HelpBookTests.Texts(root.Nodes));
 			Assert.Equal("array.html", ((FlashTOCTreeNode)root.Nodes[0]).HelpFileName);
 			Assert.Empty(indexes.Search("nothing matches this"));
+			Assert.True(indexes.Contains(reference));
+			Assert.False(indexes.Contains(this.index()));
 		}
 
 		[Fact]

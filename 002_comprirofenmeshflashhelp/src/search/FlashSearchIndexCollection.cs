@@ -38,12 +38,11 @@ namespace com.prirofen.mesh.flash.help.search
 		}
 		
 		/// <summary>
-		/// Dictionary.Contains tests keys, so passing an index object only matches if that same
-		/// object was used as a key.
+		/// Whether the index object is stored in the collection, under any key.
 		/// </summary>
 		public bool Contains(FlashSearchIndex value)
 		{
-			return Dictionary.Contains(value);
+			return InnerHashtable.ContainsValue(value);
 		}
 
 		/// <summary>
