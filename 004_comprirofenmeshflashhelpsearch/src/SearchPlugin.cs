@@ -35,13 +35,14 @@ namespace com.prirofen.mesh.flash.help.search
 			{
 				uriString.Append(e.Key);
 				uriString.Append("=");
-				// Keys and values are appended without URL encoding, as is the search text below.
+				// The plugin's own keys and values are appended as the file gives them; the search
+				// text below is URL-encoded.
 				uriString.Append((string)e.Value);
 				uriString.Append("&");
 			}
 			uriString.Append(inputName);
 			uriString.Append("=");
-			uriString.Append(inputValue);
+			uriString.Append(System.Uri.EscapeDataString(inputValue));
 			// Throws if Action was never set or the result is not an absolute URI.
 			return new System.Uri(uriString.ToString());
 		}
@@ -64,10 +65,10 @@ namespace com.prirofen.mesh.flash.help.search
 		{
 			get {return action;}
 			set {
-				// The whole address is lower-cased, including path and any query text; a null
-				// value throws here.
-				string x = value.ToLower();
-				if(x.IndexOf("http://") != 0)
+				// An address without an http or https scheme gets "http://"; its case is kept, and
+				// a null value throws here.
+				string x = value;
+				if(x.ToLower().IndexOf("http://") != 0 && x.ToLower().IndexOf("https://") != 0)
 				{
 					x = "http://" + x;
 				}

@@ -71,10 +71,14 @@ namespace com.prirofen.mesh.flash.help.tests
 			string url = plugin.GetUri("array").ToString();
 
 			Assert.Equal("Example", plugin.Name);
-			Assert.StartsWith("http://www.search.example/find?", url);
+			Assert.StartsWith("http://www.search.example/Find?", url);
 			Assert.Contains("site=help&", url);
 			Assert.Contains("lang=en&", url);
 			Assert.EndsWith("&q=array", url);
+			// The search text is one value, however it is written.
+			Assert.EndsWith("&q=a b%26c%23d", plugin.GetUri("a b&c#d").ToString());
+			plugin.Action = "https://www.search.example/find";
+			Assert.StartsWith("https://www.search.example/find?", plugin.GetUri("array").ToString());
 		}
 
 		[Fact]
