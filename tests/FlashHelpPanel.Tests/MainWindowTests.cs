@@ -472,20 +472,7 @@ namespace com.prirofen.mesh.flash.help.tests
 			dialog<PreferencesForm>(panel, "preferencesMenu", delegate(Form form)
 			{
 				field<OpenFileDialog>(form, "openHelpFileDialog").FileName = this.Write("notes.txt", "no xml");
-				EventHandler open = null;
-				open = delegate
-				{
-					foreach (Form fileDialog in Application.OpenForms)
-					{
-						if (fileDialog.Text == "Open")
-						{
-							Application.Idle -= open;
-							((Button)fileDialog.AcceptButton).PerformClick();
-							break;
-						}
-					}
-				};
-				Application.Idle += open;
+				whenShown(fileDialog => fileDialog.Text == "Open", fileDialog => ((Button)fileDialog.AcceptButton).PerformClick());
 				raise(field<Button>(form, "addHelpButton"), "OnClick", EventArgs.Empty);
 				field<Button>(form, "cancelButton").PerformClick();
 			});
@@ -507,12 +494,21 @@ namespace com.prirofen.mesh.flash.help.tests
 		/// </summary>
 		private static void dialog<T>(FlashHelpPanel panel, string menu, Action<Form> user) where T : Form
 		{
+			whenShown(form => form is T, user);
+			activate(panel, menu);
+		}
+
+		/// <summary>
+		/// Hands the first open form that fits, once shown, to the user's part.
+		/// </summary>
+		private static void whenShown(Predicate<Form> fits, Action<Form> user)
+		{
 			EventHandler shown = null;
 			shown = delegate
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form is T)
+					if (fits(form))
 					{
 						Application.Idle -= shown;
 						user(form);
@@ -521,7 +517,6 @@ namespace com.prirofen.mesh.flash.help.tests
 				}
 			};
 			Application.Idle += shown;
-			activate(panel, menu);
 		}
 
 		[Fact]
