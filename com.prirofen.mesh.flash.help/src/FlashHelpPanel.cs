@@ -599,88 +599,88 @@ namespace com.prirofen.mesh.flash.help
 				imageTheme = new ImageTheme(Path.Combine(iconDir, "index.xml"));
 				imageList = imageTheme.GetImageList();
 				helpTree.ImageList = imageList;
-				// Index 1 is the closed node icon and index 0 the selected one; leaf nodes later
-				// get 2 in helpTree_AfterExpand.
-				helpTree.ImageIndex = 1;
-				helpTree.SelectedImageIndex = 0;
+				// Nodes show the closed folder, the selected one the open folder; leaf nodes later
+				// get the document icon in helpTree_AfterExpand.
+				helpTree.ImageIndex = ImageTheme.FOLDERCLOSEDINDEX;
+				helpTree.SelectedImageIndex = ImageTheme.FOLDERSELECTINDEX;
 				toolBar1.ImageList = imageList;
 
 				toolBar2.ImageList = imageList;
-				resourceDocIndex = 30;
-				resourceFolderIndex = 29;
+				resourceDocIndex = ImageTheme.RESOURCEDOCUMENTINDEX;
+				resourceFolderIndex = ImageTheme.RESOURCEFOLDERINDEX;
 
 				// ref index.
-				this.openAllNodesButton.ImageIndex = 3;
-				this.closeAllNodesButton.ImageIndex = 4;
-				this.searchTabButton.ImageIndex = 15;
-				this.referenceTabButton.ImageIndex = 14;
-				this.onlineSearchTabButton.ImageIndex = 16;
-				this.openInShellButton.ImageIndex = 6;
-				this.openNewTabButton.ImageIndex = 7;
-				this.selectAllFiltersButton.ImageIndex = 8;
-				this.unselectAllFiltersButton.ImageIndex = 9;
-				this.browserBackButton.ImageIndex = 10;
-				this.browserForwardButton.ImageIndex = 11;
-				this.closeCurrentTabButton.ImageIndex = 13;
-				this.findNodeButton.ImageIndex = 5;
-				this.browserRefreshButton.ImageIndex = 27;
+				this.openAllNodesButton.ImageIndex = ImageTheme.OPENALLNODESINDEX;
+				this.closeAllNodesButton.ImageIndex = ImageTheme.CLOSEALLNODESINDEX;
+				this.searchTabButton.ImageIndex = ImageTheme.SEARCHTABINDEX;
+				this.referenceTabButton.ImageIndex = ImageTheme.REFERENCETABINDEX;
+				this.onlineSearchTabButton.ImageIndex = ImageTheme.ONLINESEARCHTABINDEX;
+				this.openInShellButton.ImageIndex = ImageTheme.OPENINSHELLINDEX;
+				this.openNewTabButton.ImageIndex = ImageTheme.OPENINNEWTABINDEX;
+				this.selectAllFiltersButton.ImageIndex = ImageTheme.SEARCHSELECTALLINDEX;
+				this.unselectAllFiltersButton.ImageIndex = ImageTheme.SEARCHUNSELECTALLINDEX;
+				this.browserBackButton.ImageIndex = ImageTheme.BROWSERBACKINDEX;
+				this.browserForwardButton.ImageIndex = ImageTheme.BROWSERFORWARDINDEX;
+				this.closeCurrentTabButton.ImageIndex = ImageTheme.CLOSETABINDEX;
+				this.findNodeButton.ImageIndex = ImageTheme.FINDNODEINDEX;
+				this.browserRefreshButton.ImageIndex = ImageTheme.BROWSERREFRESHINDEX;
                 
-				this.browserBackMenu.ImageIndex = 10;
-				this.browserForwardMenu.ImageIndex = 11;
-				this.browserReloadMenu.ImageIndex = 27;
-				this.homePageMenu.ImageIndex = 12;
+				this.browserBackMenu.ImageIndex = ImageTheme.BROWSERBACKINDEX;
+				this.browserForwardMenu.ImageIndex = ImageTheme.BROWSERFORWARDINDEX;
+				this.browserReloadMenu.ImageIndex = ImageTheme.BROWSERREFRESHINDEX;
+				this.homePageMenu.ImageIndex = ImageTheme.BROWSERHOMEINDEX;
 
-				this.findNextNodeButton.ImageIndex = 17;
-				this.closeTabMenu.ImageIndex = 13;
-				this.startPageMenu.ImageIndex = 28;
-				this.copyNodeNameButton.ImageIndex = 19;
-				this.copyNodePathButton.ImageIndex = 20;
-				this.openNodeButton.ImageIndex = 21;
-				this.openChildNodesButton.ImageIndex = 22;
-				this.closeNodeButton.ImageIndex = 23;
-				this.closeChildNodesButton.ImageIndex = 24;
-				this.errorLogButton.ImageIndex = 25;
-				this.preferencesButton.ImageIndex = 26;
+				this.findNextNodeButton.ImageIndex = ImageTheme.FINDNEXTNODEINDEX;
+				this.closeTabMenu.ImageIndex = ImageTheme.CLOSETABINDEX;
+				this.startPageMenu.ImageIndex = ImageTheme.LATESTRESOURCESINDEX;
+				this.copyNodeNameButton.ImageIndex = ImageTheme.COPYNODENAMEINDEX;
+				this.copyNodePathButton.ImageIndex = ImageTheme.COPYNODEPATHINDEX;
+				this.openNodeButton.ImageIndex = ImageTheme.OPENNODEINDEX;
+				this.openChildNodesButton.ImageIndex = ImageTheme.OPENCHILDNODESINDEX;
+				this.closeNodeButton.ImageIndex = ImageTheme.CLOSENODEINDEX;
+				this.closeChildNodesButton.ImageIndex = ImageTheme.CLOSECHILDNODESINDEX;
+				this.errorLogButton.ImageIndex = ImageTheme.ERRORLOGINDEX;
+				this.preferencesButton.ImageIndex = ImageTheme.PREFERENCESPANELINDEX;
 
-				this.findNextNodeMenu.ImageIndex = 17;
-				this.copyNodeNameMenu.ImageIndex = 19;
-				this.copyNodePathMenu.ImageIndex = 20;
-				this.viewOpenNodeMenuItem.ImageIndex = 21;
-				this.viewOpenAllNodesHereMenuItem.ImageIndex = 22;
-				this.viewCloseNodeMenuItem.ImageIndex = 23;
-				this.viewCloseAllNodesHereMenuItem.ImageIndex = 24;
-				this.errorLogMenu.ImageIndex = 25;
-				this.preferencesMenu.ImageIndex = 26;
+				this.findNextNodeMenu.ImageIndex = ImageTheme.FINDNEXTNODEINDEX;
+				this.copyNodeNameMenu.ImageIndex = ImageTheme.COPYNODENAMEINDEX;
+				this.copyNodePathMenu.ImageIndex = ImageTheme.COPYNODEPATHINDEX;
+				this.viewOpenNodeMenuItem.ImageIndex = ImageTheme.OPENNODEINDEX;
+				this.viewOpenAllNodesHereMenuItem.ImageIndex = ImageTheme.OPENCHILDNODESINDEX;
+				this.viewCloseNodeMenuItem.ImageIndex = ImageTheme.CLOSENODEINDEX;
+				this.viewCloseAllNodesHereMenuItem.ImageIndex = ImageTheme.CLOSECHILDNODESINDEX;
+				this.errorLogMenu.ImageIndex = ImageTheme.ERRORLOGINDEX;
+				this.preferencesMenu.ImageIndex = ImageTheme.PREFERENCESPANELINDEX;
 
 				menuBar1.ImageList = imageList;
-				this.openAllNodesMenu.ImageIndex = 3;
-				this.closeAllNodesMenu.ImageIndex = 4;
-				this.findNodeMenu.ImageIndex = 5;
-				this.openInBrowserMenu.ImageIndex = 6;
-				this.openInNewTabMenu.ImageIndex = 7;
-				this.printMenu.ImageIndex = 31;
-				this.referenceTabMenu.ImageIndex = 14;
-				this.searchTabMenu.ImageIndex = 15;
-				this.pluginsTabMenu.ImageIndex = 16;
+				this.openAllNodesMenu.ImageIndex = ImageTheme.OPENALLNODESINDEX;
+				this.closeAllNodesMenu.ImageIndex = ImageTheme.CLOSEALLNODESINDEX;
+				this.findNodeMenu.ImageIndex = ImageTheme.FINDNODEINDEX;
+				this.openInBrowserMenu.ImageIndex = ImageTheme.OPENINSHELLINDEX;
+				this.openInNewTabMenu.ImageIndex = ImageTheme.OPENINNEWTABINDEX;
+				this.printMenu.ImageIndex = ImageTheme.PRINTINDEX;
+				this.referenceTabMenu.ImageIndex = ImageTheme.REFERENCETABINDEX;
+				this.searchTabMenu.ImageIndex = ImageTheme.SEARCHTABINDEX;
+				this.pluginsTabMenu.ImageIndex = ImageTheme.ONLINESEARCHTABINDEX;
 
-				this.openInBrowserContext.ImageIndex = 6;
-				this.openInNewTabContext.ImageIndex = 7;
-				this.openInBrowserBrowserContext.ImageIndex = 6;
-				this.closeBrowserTabContext.ImageIndex = 13;
-				this.findNodeContext.ImageIndex = 5;
-				this.findNextNodeContext.ImageIndex = 17;
-				this.livedocsContext.ImageIndex = 18;
-				this.copyNodeNameContext.ImageIndex = 19;
-				this.copyNodePathContext.ImageIndex = 20;
-				this.openNodeContext.ImageIndex = 21;
-				this.openAllNodesContext.ImageIndex = 22;
-				this.closeNodeContext.ImageIndex = 23;
-				this.closeAllNodesContext.ImageIndex = 24;
+				this.openInBrowserContext.ImageIndex = ImageTheme.OPENINSHELLINDEX;
+				this.openInNewTabContext.ImageIndex = ImageTheme.OPENINNEWTABINDEX;
+				this.openInBrowserBrowserContext.ImageIndex = ImageTheme.OPENINSHELLINDEX;
+				this.closeBrowserTabContext.ImageIndex = ImageTheme.CLOSETABINDEX;
+				this.findNodeContext.ImageIndex = ImageTheme.FINDNODEINDEX;
+				this.findNextNodeContext.ImageIndex = ImageTheme.FINDNEXTNODEINDEX;
+				this.livedocsContext.ImageIndex = ImageTheme.LIVEDOCSINDEX;
+				this.copyNodeNameContext.ImageIndex = ImageTheme.COPYNODENAMEINDEX;
+				this.copyNodePathContext.ImageIndex = ImageTheme.COPYNODEPATHINDEX;
+				this.openNodeContext.ImageIndex = ImageTheme.OPENNODEINDEX;
+				this.openAllNodesContext.ImageIndex = ImageTheme.OPENCHILDNODESINDEX;
+				this.closeNodeContext.ImageIndex = ImageTheme.CLOSENODEINDEX;
+				this.closeAllNodesContext.ImageIndex = ImageTheme.CLOSECHILDNODESINDEX;
 
-				this.searchHelpContext.ImageIndex = 15;
-				this.searchPluginsContext.ImageIndex =16;
-				this.checkAllContext.ImageIndex = 8;
-				this.uncheckAllContext.ImageIndex = 9;
+				this.searchHelpContext.ImageIndex = ImageTheme.SEARCHTABINDEX;
+				this.searchPluginsContext.ImageIndex = ImageTheme.ONLINESEARCHTABINDEX;
+				this.checkAllContext.ImageIndex = ImageTheme.SEARCHSELECTALLINDEX;
+				this.uncheckAllContext.ImageIndex = ImageTheme.SEARCHUNSELECTALLINDEX;
 			}
 			catch(Exception e)
 			{
@@ -2615,7 +2615,7 @@ namespace com.prirofen.mesh.flash.help
 		}
 
 		/// <summary>
-		/// On the first expand only, childless children get the document icon (index 2);
+		/// On the first expand only, childless children get the document icon;
 		/// HasExpanded stops this running again.
 		/// </summary>
 		private void helpTree_AfterExpand(object sender, TreeViewEventArgs e)
@@ -2631,8 +2631,8 @@ namespace com.prirofen.mesh.flash.help
 			{
 				if(child.Nodes.Count < 1)
 				{
-					child.ImageIndex = 2;
-					child.SelectedImageIndex = 2;
+					child.ImageIndex = ImageTheme.HELPDOCUMENTINDEX;
+					child.SelectedImageIndex = ImageTheme.HELPDOCUMENTINDEX;
 				}
 			}
 
