@@ -22,9 +22,9 @@ namespace com.prirofen.mesh.flash.help.search
 		/// <summary>
 		/// Creates a SearchPluginParser and optionally immediately parses the file
 		/// </summary>
-		/// <param name="tocPath"></param>
+		/// <param name="pluginPath"></param>
 		/// <param name="parseFile"></param>
-		public SearchPluginParser(string tocPath, bool parseFile) : this(tocPath)
+		public SearchPluginParser(string pluginPath, bool parseFile) : this(pluginPath)
 		{
 			if(parseFile)
 			{

@@ -11,8 +11,8 @@ namespace com.prirofen.mesh.flash.help
 	public class AboutPanel : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Label nameLabel;
-		private System.Windows.Forms.Label typeLabel;
 		private System.Windows.Forms.Label versionLabel;
+		private System.Windows.Forms.Label typeLabel;
 		private System.Windows.Forms.Label copyrightLabel;
 		private System.Windows.Forms.Button okButton;
 		private System.ComponentModel.Container components = null;
@@ -48,8 +48,8 @@ namespace com.prirofen.mesh.flash.help
 		private void InitializeComponent()
 		{
 			this.nameLabel = new System.Windows.Forms.Label();
-			this.typeLabel = new System.Windows.Forms.Label();
 			this.versionLabel = new System.Windows.Forms.Label();
+			this.typeLabel = new System.Windows.Forms.Label();
 			this.copyrightLabel = new System.Windows.Forms.Label();
 			this.okButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -63,21 +63,21 @@ namespace com.prirofen.mesh.flash.help
 			this.nameLabel.TabIndex = 0;
 			this.nameLabel.Text = "Flash Resource Manager";
 			// 
-			// typeLabel
-			// 
-			this.typeLabel.Location = new System.Drawing.Point(16, 48);
-			this.typeLabel.Name = "typeLabel";
-			this.typeLabel.Size = new System.Drawing.Size(336, 16);
-			this.typeLabel.TabIndex = 1;
-			this.typeLabel.Text = "Version 9.3, for Flash MX 2004 (+7.2)";
-			// 
 			// versionLabel
 			// 
-			this.versionLabel.Location = new System.Drawing.Point(16, 64);
+			this.versionLabel.Location = new System.Drawing.Point(16, 48);
 			this.versionLabel.Name = "versionLabel";
 			this.versionLabel.Size = new System.Drawing.Size(336, 16);
-			this.versionLabel.TabIndex = 2;
-			this.versionLabel.Text = "FlashToH2HP Helpfile";
+			this.versionLabel.TabIndex = 1;
+			this.versionLabel.Text = "Version 9.3, for Flash MX 2004 (+7.2)";
+			// 
+			// typeLabel
+			// 
+			this.typeLabel.Location = new System.Drawing.Point(16, 64);
+			this.typeLabel.Name = "typeLabel";
+			this.typeLabel.Size = new System.Drawing.Size(336, 16);
+			this.typeLabel.TabIndex = 2;
+			this.typeLabel.Text = "FlashToH2HP Helpfile";
 			// 
 			// copyrightLabel
 			// 
@@ -104,8 +104,8 @@ namespace com.prirofen.mesh.flash.help
 			this.ClientSize = new System.Drawing.Size(368, 144);
 			this.Controls.Add(this.okButton);
 			this.Controls.Add(this.copyrightLabel);
-			this.Controls.Add(this.versionLabel);
 			this.Controls.Add(this.typeLabel);
+			this.Controls.Add(this.versionLabel);
 			this.Controls.Add(this.nameLabel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;

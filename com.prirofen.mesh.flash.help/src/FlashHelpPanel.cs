@@ -59,7 +59,7 @@ namespace com.prirofen.mesh.flash.help
 		private System.Windows.Forms.RadioButton currentTabRadio;
 		private System.Windows.Forms.RadioButton newTabRadio;
 		private System.Windows.Forms.RadioButton newBrowserRadio;
-		private System.Windows.Forms.CheckBox regexSearchCombo;
+		private System.Windows.Forms.CheckBox regexSearchCheck;
 		private com.prirofen.mesh.flash.help.search.FlashSearchIndexCollection searchIndexes;
 		private TD.SandBar.SandBarManager sandBarManager1;
 		private TD.SandBar.ToolBarContainer leftSandBarDock;
@@ -116,7 +116,7 @@ namespace com.prirofen.mesh.flash.help
 		private TD.SandBar.MenuButtonItem openLivedDocsCurrentContext;
 		private TD.SandBar.MenuButtonItem openLivedDocsNewContext;
 		private TD.SandBar.MenuButtonItem openLivedDocsBrowserContext;
-		private TD.SandBar.MenuBarItem menuBarItem1;
+		private TD.SandBar.MenuBarItem goMenu;
 		private TD.SandBar.MenuButtonItem startPageMenu;
 		private TD.SandBar.ButtonItem findNextNodeButton;
 		private TD.SandBar.ButtonItem copyNodeNameButton;
@@ -133,7 +133,7 @@ namespace com.prirofen.mesh.flash.help
 		private FileSystemWatcher fw;
 		private System.Windows.Forms.Button pluginSearchButton;
 		private string[] commandLineArgs;
-		private TD.SandBar.MenuBarItem menuBarItem2;
+		private TD.SandBar.MenuBarItem helpMenu;
 		private System.Windows.Forms.Label resultsLabel;
 		private TD.SandBar.ToolBar toolBar2;
 		private TD.SandBar.MenuButtonItem searchTabMenu;
@@ -405,7 +405,7 @@ namespace com.prirofen.mesh.flash.help
 				ResourceMenuItem i = parseResourceNode(n);
 				if(i != null)
 				{
-					this.menuBarItem1.MenuItems.Add(i);
+					this.goMenu.MenuItems.Add(i);
 				}
 			}
 		}
@@ -734,17 +734,17 @@ namespace com.prirofen.mesh.flash.help
 
 			if(fH_flashHelpDirPath == null || fH_howToDirPath == null)
 			{
-				string fH_appdataLocation = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-				string fH_userRootLocation = Path.Combine(Path.Combine(fH_appdataLocation, "Macromedia\\Flash MX 2004"), lang ?? "");
+				string fH_commonAppLocation = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+				string fH_commonRootLocation = Path.Combine(Path.Combine(fH_commonAppLocation, "Macromedia\\Flash MX 2004"), lang ?? "");
 
 				if(fH_flashHelpDirPath == null)
 				{
-					fH_flashHelpDirPath = Path.Combine(fH_userRootLocation, "Configuration\\HelpPanel\\Help\\");
+					fH_flashHelpDirPath = Path.Combine(fH_commonRootLocation, "Configuration\\HelpPanel\\Help\\");
 					settings.FlashHelpDirPath = fH_flashHelpDirPath;
 				}
 				if(fH_howToDirPath == null)
 				{
-					fH_howToDirPath = Path.Combine(fH_userRootLocation, "Configuration\\HelpPanel\\HowDoI");
+					fH_howToDirPath = Path.Combine(fH_commonRootLocation, "Configuration\\HelpPanel\\HowDoI");
 					settings.FlashHowtoDirPath = fH_howToDirPath;
 				}
 			}
@@ -829,18 +829,17 @@ namespace com.prirofen.mesh.flash.help
 			HelpPath[] helpPaths = settings.HelpPaths;
 			if(helpPaths != null)
 			{
-				foreach(HelpPath node in helpPaths)
+				foreach(HelpPath helpPath in helpPaths)
 				{
 					try
 					{
-						SetSplashStatus("Loading "+ node.Name);
-						TreeNode t = parseHtmlHelp(node);
-						helpTree.Nodes.Add(t);
+						SetSplashStatus("Loading "+ helpPath.Name);
+						helpTree.Nodes.Add(parseHtmlHelp(helpPath));
 					}
 					catch(Exception e)
 					{
-						log.AddMessage("Error parsing " + node.Name + " help file.");
-						log.AddMessage(node.Path);
+						log.AddMessage("Error parsing " + helpPath.Name + " help file.");
+						log.AddMessage(helpPath.Path);
 						log.AddMessage(e.Message);
 						log.WriteQueue();
 						this.displayErrorIcon();
@@ -1012,7 +1011,7 @@ namespace com.prirofen.mesh.flash.help
             this.indexTab = new System.Windows.Forms.TabPage();
             this.searchTabPage = new System.Windows.Forms.TabPage();
             this.resultsLabel = new System.Windows.Forms.Label();
-            this.regexSearchCombo = new System.Windows.Forms.CheckBox();
+            this.regexSearchCheck = new System.Windows.Forms.CheckBox();
             this.searchResultsTree = new System.Windows.Forms.TreeView();
             this.searchIndexButton = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
@@ -1073,11 +1072,11 @@ namespace com.prirofen.mesh.flash.help
             this.searchTabMenu = new TD.SandBar.MenuButtonItem();
             this.pluginsTabMenu = new TD.SandBar.MenuButtonItem();
             this.preferencesMenu = new TD.SandBar.MenuButtonItem();
-            this.menuBarItem1 = new TD.SandBar.MenuBarItem();
+            this.goMenu = new TD.SandBar.MenuBarItem();
             this.homePageMenu = new TD.SandBar.MenuButtonItem();
             this.browserStopMenu = new TD.SandBar.MenuButtonItem();
             this.startPageMenu = new TD.SandBar.MenuButtonItem();
-            this.menuBarItem2 = new TD.SandBar.MenuBarItem();
+            this.helpMenu = new TD.SandBar.MenuBarItem();
             this.errorLogMenu = new TD.SandBar.MenuButtonItem();
             this.aboutMenu = new TD.SandBar.MenuButtonItem();
             this.resourceManHomeMenu = new TD.SandBar.MenuButtonItem();
@@ -1192,7 +1191,7 @@ namespace com.prirofen.mesh.flash.help
             this.browserTabControl.SelectedIndex = 0;
             this.browserTabControl.Size = new System.Drawing.Size(645, 561);
             this.browserTabControl.TabIndex = 14;
-            this.browserTabControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.browserTabControl_MouseUp);
+            this.browserTabControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.browserTabControl_MouseDown);
             // 
             // browserStartTab
             // 
@@ -1254,7 +1253,7 @@ namespace com.prirofen.mesh.flash.help
             // searchTabPage
             // 
             this.searchTabPage.Controls.Add(this.resultsLabel);
-            this.searchTabPage.Controls.Add(this.regexSearchCombo);
+            this.searchTabPage.Controls.Add(this.regexSearchCheck);
             this.searchTabPage.Controls.Add(this.searchResultsTree);
             this.searchTabPage.Controls.Add(this.searchIndexButton);
             this.searchTabPage.Controls.Add(this.label4);
@@ -1275,13 +1274,13 @@ namespace com.prirofen.mesh.flash.help
             this.resultsLabel.Size = new System.Drawing.Size(100, 16);
             this.resultsLabel.TabIndex = 16;
             // 
-            // regexSearchCombo
+            // regexSearchCheck
             // 
-            this.regexSearchCombo.Location = new System.Drawing.Point(112, 48);
-            this.regexSearchCombo.Name = "regexSearchCombo";
-            this.regexSearchCombo.Size = new System.Drawing.Size(128, 24);
-            this.regexSearchCombo.TabIndex = 4;
-            this.regexSearchCombo.Text = "Regular Expression";
+            this.regexSearchCheck.Location = new System.Drawing.Point(112, 48);
+            this.regexSearchCheck.Name = "regexSearchCheck";
+            this.regexSearchCheck.Size = new System.Drawing.Size(128, 24);
+            this.regexSearchCheck.TabIndex = 4;
+            this.regexSearchCheck.Text = "Regular Expression";
             // 
             // searchResultsTree
             // 
@@ -1623,8 +1622,8 @@ namespace com.prirofen.mesh.flash.help
             this.fileMenuBar,
             this.editMenu,
             this.viewMenu,
-            this.menuBarItem1,
-            this.menuBarItem2,
+            this.goMenu,
+            this.helpMenu,
             this.treeContextMenu,
             this.browserTabContext,
             this.searchFilterContext,
@@ -1811,16 +1810,16 @@ namespace com.prirofen.mesh.flash.help
             this.preferencesMenu.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.preferencesMenu_Click);
             this.preferencesMenu.Select += new System.EventHandler(this.menuSelected);
             // 
-            // menuBarItem1
+            // goMenu
             // 
-            this.menuBarItem1.MenuItems.AddRange(new TD.SandBar.MenuButtonItem[] {
+            this.goMenu.MenuItems.AddRange(new TD.SandBar.MenuButtonItem[] {
             this.browserForwardMenu,
             this.browserBackMenu,
             this.homePageMenu,
             this.browserStopMenu,
             this.browserReloadMenu,
             this.startPageMenu});
-            this.menuBarItem1.Text = "Go";
+            this.goMenu.Text = "Go";
             // 
             // homePageMenu
             // 
@@ -1840,15 +1839,15 @@ namespace com.prirofen.mesh.flash.help
             this.startPageMenu.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.startPageMenu_Activate);
             this.startPageMenu.Select += new System.EventHandler(this.menuSelected);
             // 
-            // menuBarItem2
+            // helpMenu
             // 
-            this.menuBarItem2.MenuItems.AddRange(new TD.SandBar.MenuButtonItem[] {
+            this.helpMenu.MenuItems.AddRange(new TD.SandBar.MenuButtonItem[] {
             this.errorLogMenu,
             this.aboutMenu,
             this.resourceManHomeMenu,
             this.downloadThemesContext,
             this.downloadPluginsMenu});
-            this.menuBarItem2.Text = "Help";
+            this.helpMenu.Text = "Help";
             // 
             // errorLogMenu
             // 
@@ -1861,7 +1860,7 @@ namespace com.prirofen.mesh.flash.help
             // 
             this.aboutMenu.BeginGroup = true;
             this.aboutMenu.Text = "&About Flash Resource Manager...";
-            this.aboutMenu.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.menuButtonItem2_Activate);
+            this.aboutMenu.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.aboutMenu_Activate);
             this.aboutMenu.Select += new System.EventHandler(this.menuSelected);
             // 
             // resourceManHomeMenu
@@ -1932,13 +1931,13 @@ namespace com.prirofen.mesh.flash.help
             // 
             this.openNodeContext.BeginGroup = true;
             this.openNodeContext.Text = "Open";
-            this.openNodeContext.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.expandMenu_Click);
+            this.openNodeContext.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.openNodeContext_Click);
             this.openNodeContext.Select += new System.EventHandler(this.menuSelected);
             // 
             // openAllNodesContext
             // 
             this.openAllNodesContext.Text = "Open Child Nodes";
-            this.openAllNodesContext.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.expandAllMenu_Click);
+            this.openAllNodesContext.Activate += new TD.SandBar.MenuButtonItem.ActivateEventHandler(this.openAllNodesContext_Click);
             this.openAllNodesContext.Select += new System.EventHandler(this.menuSelected);
             // 
             // closeNodeContext
@@ -2703,12 +2702,12 @@ namespace com.prirofen.mesh.flash.help
 			}
 		}
         
-		private void expandMenu_Click(object sender, System.EventArgs e)
+		private void openNodeContext_Click(object sender, System.EventArgs e)
 		{
 			this.helpTree.SelectedNode.Expand();
 		}
 
-		private void expandAllMenu_Click(object sender, System.EventArgs e)
+		private void openAllNodesContext_Click(object sender, System.EventArgs e)
 		{
 			this.helpTree.SelectedNode.ExpandAll();
 		}
@@ -2718,11 +2717,11 @@ namespace com.prirofen.mesh.flash.help
 			PreferencesForm p = new PreferencesForm(this.settings);
 			p.TopMost = true;
 			p.Owner = this;
-			p.OnSettingsUpdated+=new PreferencesForm.SettingsUpdatedEventHandler(fp_OnSettingsUpdated);
+			p.OnSettingsUpdated+=new PreferencesForm.SettingsUpdatedEventHandler(preferences_OnSettingsUpdated);
 			p.ShowDialog();
 		}
 
-		private void fp_OnSettingsUpdated(object sender, SettingsUpdatedEventArgs args)
+		private void preferences_OnSettingsUpdated(object sender, SettingsUpdatedEventArgs args)
 		{
 			this.updateSettings(args.Settings);
 		}
@@ -2977,7 +2976,7 @@ namespace com.prirofen.mesh.flash.help
 			this.openNodeInBrowser(node, true);
 		}
 
-		private void browserTabControl_MouseUp(object sender, MouseEventArgs e)
+		private void browserTabControl_MouseDown(object sender, MouseEventArgs e)
 		{
 			if(e.Button == MouseButtons.Right)
 			{
@@ -3115,7 +3114,7 @@ namespace com.prirofen.mesh.flash.help
 			this.progressBar.Maximum = checkedCount;
 			this.Cursor = Cursors.WaitCursor;
 			bool caseSensitive = this.matchCaseCheck.Checked;
-			bool isRegex = this.regexSearchCombo.Checked;
+			bool isRegex = this.regexSearchCheck.Checked;
 			// Stored for browser_DocumentComplete, which highlights this term in pages opened from
 			// the results.
 			this.lastSearch = new SearchParams(term, caseSensitive, isRegex); 
@@ -3331,8 +3330,8 @@ namespace com.prirofen.mesh.flash.help
 		{
 			CommandLineEventArgs e1 = (CommandLineEventArgs)e;
 			// The same newline separator Main uses to join the arguments.
-			string[] tk = e1.Args.Split('\n');
-			this.processCommandLineArgs(tk);
+			string[] args = e1.Args.Split('\n');
+			this.processCommandLineArgs(args);
 		}
 
 		private void menuBar1_ExitMenuLoop(object sender, System.EventArgs e)
@@ -3363,14 +3362,14 @@ namespace com.prirofen.mesh.flash.help
 
 		private AxSHDocVw.AxWebBrowser getBrowserFromTab(TabPage tab)
 		{
-			int cc = tab.Controls.Count;
-			object temp;
-			for(int i = 0; i < cc; i++)
+			int controlCount = tab.Controls.Count;
+			object control;
+			for(int i = 0; i < controlCount; i++)
 			{
-				temp = tab.Controls[i];
-				if(temp is AxSHDocVw.AxWebBrowser)
+				control = tab.Controls[i];
+				if(control is AxSHDocVw.AxWebBrowser)
 				{
-					return (AxSHDocVw.AxWebBrowser)temp;
+					return (AxSHDocVw.AxWebBrowser)control;
 				}
 			}
 			return null;
@@ -3382,7 +3381,7 @@ namespace com.prirofen.mesh.flash.help
 			e.Cancel = true;
 		}
 
-		private void menuButtonItem2_Activate(object sender, System.EventArgs e)
+		private void aboutMenu_Activate(object sender, System.EventArgs e)
 		{
 			AboutPanel p = new AboutPanel();
 			p.TopMost = true;

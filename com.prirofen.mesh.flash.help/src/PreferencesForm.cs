@@ -38,11 +38,11 @@ namespace com.prirofen.mesh.flash.help
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.TextBox startPageText;
 		private System.Windows.Forms.ContextMenu startUrlContext;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem mxnaMenuItem;
+		private System.Windows.Forms.MenuItem fullAsAGoogMenuItem;
 		private System.Windows.Forms.CheckBox clearLogCheck;
-		private System.Windows.Forms.MenuItem menuItem3;
-		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem blankMenuItem;
+		private System.Windows.Forms.MenuItem separatorMenuItem;
 		private System.Windows.Forms.PictureBox menuPictBox;
 		private System.Reflection.Assembly _assembly;
 		private System.IO.Stream _imageStream;
@@ -176,10 +176,10 @@ namespace com.prirofen.mesh.flash.help
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.okButton = new System.Windows.Forms.Button();
 			this.startUrlContext = new System.Windows.Forms.ContextMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.mxnaMenuItem = new System.Windows.Forms.MenuItem();
+			this.fullAsAGoogMenuItem = new System.Windows.Forms.MenuItem();
+			this.separatorMenuItem = new System.Windows.Forms.MenuItem();
+			this.blankMenuItem = new System.Windows.Forms.MenuItem();
 			this.openHelpFileDialog = new System.Windows.Forms.OpenFileDialog();
 			this.highlightColorDialog = new System.Windows.Forms.ColorDialog();
 			this.preferencesTab.SuspendLayout();
@@ -577,33 +577,33 @@ namespace com.prirofen.mesh.flash.help
 			// startUrlContext
 			// 
 			this.startUrlContext.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																							 this.menuItem1,
-																							 this.menuItem2,
-																							 this.menuItem4,
-																							 this.menuItem3});
+																							 this.mxnaMenuItem,
+																							 this.fullAsAGoogMenuItem,
+																							 this.separatorMenuItem,
+																							 this.blankMenuItem});
 			// 
-			// menuItem1
+			// mxnaMenuItem
 			// 
-			this.menuItem1.Index = 0;
-			this.menuItem1.Text = "MXNA";
-			this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+			this.mxnaMenuItem.Index = 0;
+			this.mxnaMenuItem.Text = "MXNA";
+			this.mxnaMenuItem.Click += new System.EventHandler(this.mxnaMenuItem_Click);
 			// 
-			// menuItem2
+			// fullAsAGoogMenuItem
 			// 
-			this.menuItem2.Index = 1;
-			this.menuItem2.Text = "FullAsAGoog";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+			this.fullAsAGoogMenuItem.Index = 1;
+			this.fullAsAGoogMenuItem.Text = "FullAsAGoog";
+			this.fullAsAGoogMenuItem.Click += new System.EventHandler(this.fullAsAGoogMenuItem_Click);
 			// 
-			// menuItem4
+			// separatorMenuItem
 			// 
-			this.menuItem4.Index = 2;
-			this.menuItem4.Text = "-";
+			this.separatorMenuItem.Index = 2;
+			this.separatorMenuItem.Text = "-";
 			// 
-			// menuItem3
+			// blankMenuItem
 			// 
-			this.menuItem3.Index = 3;
-			this.menuItem3.Text = "Blank";
-			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+			this.blankMenuItem.Index = 3;
+			this.blankMenuItem.Text = "Blank";
+			this.blankMenuItem.Click += new System.EventHandler(this.blankMenuItem_Click);
 			// 
 			// highlightColorDialog
 			// 
@@ -784,12 +784,12 @@ namespace com.prirofen.mesh.flash.help
 			this.okButton.Enabled = true;
 		}
 
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void mxnaMenuItem_Click(object sender, System.EventArgs e)
 		{
 			this.startPageText.Text = "http://www.newsfeed.example/mxna/helppanel.cfm?category=Flash";
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void fullAsAGoogMenuItem_Click(object sender, System.EventArgs e)
 		{
 			this.startPageText.Text = "http://www.fullasagoog.com/fhgoog.cfm";
 		}
@@ -799,7 +799,7 @@ namespace com.prirofen.mesh.flash.help
 			this.okButton.Enabled = true;
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void blankMenuItem_Click(object sender, System.EventArgs e)
 		{
 			this.startPageText.Text = "about:blank";
 		}
@@ -1066,6 +1066,6 @@ namespace com.prirofen.mesh.flash.help
 		/// Signature for OnSettingsUpdated. The first argument is the sending form and the second
 		/// carries the updated settings.
 		/// </summary>
-		public delegate void SettingsUpdatedEventHandler(object applicationSettings, SettingsUpdatedEventArgs args);
+		public delegate void SettingsUpdatedEventHandler(object sender, SettingsUpdatedEventArgs args);
 	}
 }

@@ -10,8 +10,8 @@ namespace com.prirofen.mesh.flash.help
 		private System.Windows.Forms.Label statusLabel;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Label copyrightLabel;
-		private System.Windows.Forms.Label versionLabel;
 		private System.Windows.Forms.Label typeLabel;
+		private System.Windows.Forms.Label versionLabel;
 
 		public SplashForm()
 		{
@@ -46,8 +46,8 @@ namespace com.prirofen.mesh.flash.help
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SplashForm));
             this.statusLabel = new System.Windows.Forms.Label();
             this.copyrightLabel = new System.Windows.Forms.Label();
-            this.versionLabel = new System.Windows.Forms.Label();
             this.typeLabel = new System.Windows.Forms.Label();
+            this.versionLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // statusLabel
@@ -68,23 +68,23 @@ namespace com.prirofen.mesh.flash.help
             this.copyrightLabel.TabIndex = 1;
             this.copyrightLabel.Text = "Copyright 2003 Example Software Inc.";
             // 
-            // versionLabel
-            // 
-            this.versionLabel.BackColor = System.Drawing.Color.Transparent;
-            this.versionLabel.Location = new System.Drawing.Point(88, 72);
-            this.versionLabel.Name = "versionLabel";
-            this.versionLabel.Size = new System.Drawing.Size(336, 16);
-            this.versionLabel.TabIndex = 2;
-            this.versionLabel.Text = "FlashToH2HP Helpfile";
-            // 
             // typeLabel
             // 
             this.typeLabel.BackColor = System.Drawing.Color.Transparent;
-            this.typeLabel.Location = new System.Drawing.Point(88, 88);
+            this.typeLabel.Location = new System.Drawing.Point(88, 72);
             this.typeLabel.Name = "typeLabel";
             this.typeLabel.Size = new System.Drawing.Size(336, 16);
-            this.typeLabel.TabIndex = 3;
-            this.typeLabel.Text = "Version 9.3, for Flash MX 2004 (+7.2)";
+            this.typeLabel.TabIndex = 2;
+            this.typeLabel.Text = "FlashToH2HP Helpfile";
+            // 
+            // versionLabel
+            // 
+            this.versionLabel.BackColor = System.Drawing.Color.Transparent;
+            this.versionLabel.Location = new System.Drawing.Point(88, 88);
+            this.versionLabel.Name = "versionLabel";
+            this.versionLabel.Size = new System.Drawing.Size(336, 16);
+            this.versionLabel.TabIndex = 3;
+            this.versionLabel.Text = "Version 9.3, for Flash MX 2004 (+7.2)";
             // 
             // SplashForm
             // 
@@ -92,8 +92,8 @@ namespace com.prirofen.mesh.flash.help
             this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(200)), ((System.Byte)(200)), ((System.Byte)(250)));
             this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
             this.ClientSize = new System.Drawing.Size(446, 192);
-            this.Controls.Add(this.typeLabel);
             this.Controls.Add(this.versionLabel);
+            this.Controls.Add(this.typeLabel);
             this.Controls.Add(this.copyrightLabel);
             this.Controls.Add(this.statusLabel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

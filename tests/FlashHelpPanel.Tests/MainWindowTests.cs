@@ -398,7 +398,7 @@ namespace com.prirofen.mesh.flash.help.tests
 				+ Path.Combine(this.book, "array.html") + "\"/></folder><item/></resources>");
 			FlashHelpPanel panel = this.start();
 
-			ResourceMenuItem folder = menuItem(field<MenuBarItem>(panel, "menuBarItem1").DropDownItems, "Docs");
+			ResourceMenuItem folder = menuItem(field<MenuBarItem>(panel, "goMenu").DropDownItems, "Docs");
 			Assert.Equal(1, folder.MenuItems.Count);
 			ResourceMenuItem arrays = menuItem(folder.DropDownItems, "Arrays");
 			arrays.PerformClick();
@@ -443,7 +443,7 @@ namespace com.prirofen.mesh.flash.help.tests
 
 			dialog<AboutPanel>(panel, "aboutMenu", delegate(Form form)
 			{
-				texts = new[] { field<Label>(form, "nameLabel").Text, field<Label>(form, "typeLabel").Text };
+				texts = new[] { field<Label>(form, "nameLabel").Text, field<Label>(form, "versionLabel").Text };
 				form.Close();
 			});
 
