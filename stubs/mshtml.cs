@@ -14,11 +14,6 @@ namespace mshtml
 	public interface IHTMLElement
 	{
 		string innerHTML { get; set; }
-		object children { get; }
-	}
-
-	public interface IHTMLElementCollection
-	{
 	}
 
 	public class HTMLDocument : IHTMLDocument2, IOleCommandTarget
@@ -68,17 +63,5 @@ namespace mshtml
 				this.browser.ShowHtml(value);
 			}
 		}
-
-		/// <summary>
-		/// The page text is not parsed into elements, so the collection has none.
-		/// </summary>
-		public object children
-		{
-			get { return new HTMLElementCollection(); }
-		}
-	}
-
-	internal class HTMLElementCollection : IHTMLElementCollection
-	{
 	}
 }

@@ -33,8 +33,7 @@ namespace com.prirofen.mesh.flash.help
 			this.StartURL = "http://www.helpapp.example/files/helpapp/home_redirect.cfm";
 			this.Theme = "base";
 			this.TopMost = false;
-			// ECMAScript is a non-zero flag, so this comparison is always false.
-			this.useEcmaRegex = System.Text.RegularExpressions.RegexOptions.ECMAScript == 0;
+			this.useEcmaRegex = false;
 			this.showFlashHelpBooks = true;
 			this.showFlashHowtoBooks = true;
 			this.showUserHelpBooks = true;

@@ -266,16 +266,16 @@ namespace com.prirofen.mesh.flash.help
 
 		private void loadSettings()
 		{
-			XmlSerializer reader = null;
+			XmlSerializer serializer = null;
 			FileStream stream = null;
 			try
 			{
-				reader = new XmlSerializer(typeof(ApplicationSettings));
-				FileInfo dir = new FileInfo(configFilePath);
-				if(dir.Exists)
+				serializer = new XmlSerializer(typeof(ApplicationSettings));
+				FileInfo configFile = new FileInfo(configFilePath);
+				if(configFile.Exists)
 				{
-					stream = dir.OpenRead();
-					ApplicationSettings s = (ApplicationSettings)reader.Deserialize(stream);
+					stream = configFile.OpenRead();
+					ApplicationSettings s = (ApplicationSettings)serializer.Deserialize(stream);
 					// check for version mismatch
 					if(s.Version != null && version.Equals(s.Version))
 					{
@@ -311,11 +311,11 @@ namespace com.prirofen.mesh.flash.help
 			// or unreadable file leaves the designer layout.
 			if(File.Exists(layoutFilePath))
 			{
-				StreamReader reader1 = null;
+				StreamReader layoutReader = null;
 				try
 				{
-					reader1 = new StreamReader(layoutFilePath);
-					sandBarLayout = reader1.ReadToEnd();
+					layoutReader = new StreamReader(layoutFilePath);
+					sandBarLayout = layoutReader.ReadToEnd();
 				}
 				catch(Exception e)
 				{
@@ -325,9 +325,9 @@ namespace com.prirofen.mesh.flash.help
 				}
 				finally
 				{
-					if(reader1 != null)
+					if(layoutReader != null)
 					{
-						reader1.Close();
+						layoutReader.Close();
 					}
 				}
 			}
@@ -2268,7 +2268,7 @@ namespace com.prirofen.mesh.flash.help
 		private void saveSettings()
 		{
 			StreamWriter writer;
-			XmlSerializer m;
+			XmlSerializer serializer;
 			// The settings file is rewritten only when a setter marked it changed; the layout is
 			// compared with the loaded text separately.
 			if(this.settings.SettingsChanged)
@@ -2276,13 +2276,13 @@ namespace com.prirofen.mesh.flash.help
 				// Stamping the current version makes the next load accept this file.
 				settings.Version = this.version;
 				writer = null;
-				m = null;
+				serializer = null;
 				try
 				{
-					m = new XmlSerializer(typeof(ApplicationSettings));
+					serializer = new XmlSerializer(typeof(ApplicationSettings));
                     
 					writer = new StreamWriter(configFilePath, false);
-					m.Serialize(writer, settings);
+					serializer.Serialize(writer, settings);
 					// Clears the changed flag only after a successful write, so a failed save is
 					// tried again at the next save.
 					settings.Saved();
@@ -2305,13 +2305,13 @@ namespace com.prirofen.mesh.flash.help
 			// Writes the layout only when it differs from what was loaded at startup.
 			if(sandBarLayout == null || !sandBarLayout.Equals(layout))
 			{
-				StreamWriter writer1 = null;
+				StreamWriter layoutWriter = null;
 				
 				try
 				{
-					writer1 = new StreamWriter(layoutFilePath, false);
-					writer1.AutoFlush = true;
-					writer1.Write(layout);
+					layoutWriter = new StreamWriter(layoutFilePath, false);
+					layoutWriter.AutoFlush = true;
+					layoutWriter.Write(layout);
 				}
 				catch(Exception e)
 				{
@@ -2319,9 +2319,9 @@ namespace com.prirofen.mesh.flash.help
 				}
 				finally
 				{
-					if(writer1 != null)
+					if(layoutWriter != null)
 					{
-						writer1.Close();
+						layoutWriter.Close();
 					}
 				}
 			}
@@ -2366,8 +2366,7 @@ namespace com.prirofen.mesh.flash.help
 			}
 
 			object zero = 0;
-			String empty = "";
-			object no = (object)empty;
+			object no = "";
 			// Navigation starts before the tab is added to the control; Navigate flags 0 and empty
 			// strings for the other arguments.
 			b.Navigate(url, ref zero, ref no, ref no, ref no);
@@ -2450,8 +2449,7 @@ namespace com.prirofen.mesh.flash.help
 				return basePath;
 			}
 
-			string path = Path.Combine(basePath, filePath);
-			return path;
+			return Path.Combine(basePath, filePath);
 		}
 
 		private void openNodeInBrowser(FlashTOCTreeNode node, bool openInNewTab)
@@ -2531,13 +2529,7 @@ namespace com.prirofen.mesh.flash.help
 			}
 
 			// Depth first: a node's whole subtree is searched before its next sibling.
-			TreeNode result = this.findNode(node.Nodes, searchTerm, matchCase);
-			if(result != null)
-			{
-				return result;
-			}
-
-			return null;
+			return this.findNode(node.Nodes, searchTerm, matchCase);
 		}
 
 		private TreeNode findNode(TreeNodeCollection nodes, string searchTerm, bool matchCase)
@@ -2984,13 +2976,11 @@ namespace com.prirofen.mesh.flash.help
 				Point screenPoint = browserTabControl.PointToScreen(clickPoint);
 				Point pointToForm = this.PointToClient(screenPoint);
 				int tabCount = browserTabControl.TabPages.Count;
-				TabPage tab;
 				Rectangle bounds;
 				this.closeBrowserTabContext.Enabled = tabCount >= 2;
 				this.lastBrowserTabIndex = -1;
 				for(int i = 0; i < tabCount; i ++)
 				{
-					tab = this.browserTabControl.TabPages[i];
 					bounds = this.browserTabControl.GetTabRect(i);
 					// Each tab rectangle is turned into screen coordinates and compared with the
 					// click point; lastBrowserTabIndex stays -1 when no tab contains it.
@@ -3503,9 +3493,7 @@ namespace com.prirofen.mesh.flash.help
 
 		private string getRootNodeName(TreeNode node)
 		{
-			string fullPath = node.FullPath;
-			string rootName = fullPath.Split('\\')[0];
-			return rootName;
+			return node.FullPath.Split('\\')[0];
 		}
 
 		private void mainTabControl_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -3587,7 +3575,7 @@ namespace com.prirofen.mesh.flash.help
 			IOleCommandTarget control;
 			object val = new object();
 			control = (IOleCommandTarget)browser.Document;
-			control.Exec(ref cmdGuid, (uint)MiscCommandTarget.Find, (uint)0, ref val, ref val);
+			control.Exec(ref cmdGuid, (uint)MiscCommandTarget.Find, 0, ref val, ref val);
 		}
 
 		private void fileMenuBar_BeforePopup(object sender, MenuPopupEventArgs e)
@@ -3725,9 +3713,6 @@ namespace com.prirofen.mesh.flash.help
 			}
 			AxSHDocVw.AxWebBrowser browser = (AxSHDocVw.AxWebBrowser)sender;
 			mshtml.IHTMLDocument2 doc = (mshtml.IHTMLDocument2)browser.Document;
-			mshtml.IHTMLElement body = doc.body;
-			mshtml.IHTMLElementCollection ec = (mshtml.IHTMLElementCollection)body.children;
-
 			string html = doc.body.innerHTML;
 			string match = this.lastSearch.SearchTerm;
 			// A plain term is escaped so its characters match literally inside the regex.

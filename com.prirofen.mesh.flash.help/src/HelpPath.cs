@@ -15,10 +15,6 @@ namespace com.prirofen.mesh.flash.help
 		public HelpPath(string path)
 		{
 			this.path = path;
-			// This only assigns the name field to itself, so with this constructor Name always
-			// stays null.
-			if(name!=null)
-				name = name;
 		}
 		public HelpPath(string path, string name)
 		{		

@@ -95,7 +95,7 @@ namespace com.prirofen.mesh.flash.help
 			{
 				foreach(HelpPath helpPath in helpPaths)
 				{
-					this.helpPathListBox.Items.Add((object)new HelpPath(helpPath.Path, helpPath.Name));
+					this.helpPathListBox.Items.Add(new HelpPath(helpPath.Path, helpPath.Name));
 				}
 			}
 			// If the arrow image resource is missing or unreadable, the picture box stays empty
@@ -107,7 +107,7 @@ namespace com.prirofen.mesh.flash.help
 				Bitmap image = new Bitmap(_imageStream);
 				// Pixels of this colour in the bitmap become transparent.
 				image.MakeTransparent(ColorTranslator.FromHtml("#800000"));
-				this.menuPictBox.Image = (Image)image;
+				this.menuPictBox.Image = image;
 			}
 			catch{}
 			if(this.helpPathListBox.Items.Count > 0)
@@ -840,7 +840,7 @@ namespace com.prirofen.mesh.flash.help
 				FileInfo file = new FileInfo(path);
 				string name = file.Name;
 				HelpPath helpPath = new HelpPath(path,name);
-				int i  = this.helpPathListBox.Items.Add((object)helpPath);
+				int i  = this.helpPathListBox.Items.Add(helpPath);
 				this.helpPathListBox.SelectedIndex = i;
 			}
 		}
@@ -907,8 +907,6 @@ namespace com.prirofen.mesh.flash.help
 					return;
 				}
 				this.okButton.Enabled = true;
-				FileInfo file = new FileInfo(selectedPath);
-				string name = file.Name;
 				// The HelpPath is changed in place. Its display name stays as it was, and only the
 				// path and label change.
 				path.Path = selectedPath;
