@@ -32,7 +32,7 @@ namespace com.prirofen.mesh.flash.help
 		private LogViewer logViewer;
 		private FindPanel findPanel;
 		private System.Windows.Forms.TabPage browserStartTab;
-		private System.Windows.Forms.TabPage indexTab;
+		private System.Windows.Forms.TabPage referenceTab;
 		private NJFLib.Controls.CollapsibleSplitter splitter1;
 		private System.Windows.Forms.Panel panel1;
 		private FindNodeEventArgs lastFindArgs;
@@ -1008,7 +1008,7 @@ namespace com.prirofen.mesh.flash.help
             this.browserStartTab = new System.Windows.Forms.TabPage();
             this.helpBrowser = new AxSHDocVw.AxWebBrowser();
             this.mainTabControl = new System.Windows.Forms.TabControl();
-            this.indexTab = new System.Windows.Forms.TabPage();
+            this.referenceTab = new System.Windows.Forms.TabPage();
             this.searchTabPage = new System.Windows.Forms.TabPage();
             this.resultsLabel = new System.Windows.Forms.Label();
             this.regexSearchCheck = new System.Windows.Forms.CheckBox();
@@ -1134,7 +1134,7 @@ namespace com.prirofen.mesh.flash.help
             this.browserStartTab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.helpBrowser)).BeginInit();
             this.mainTabControl.SuspendLayout();
-            this.indexTab.SuspendLayout();
+            this.referenceTab.SuspendLayout();
             this.searchTabPage.SuspendLayout();
             this.onlineSearchTab.SuspendLayout();
             this.searchPanel.SuspendLayout();
@@ -1229,7 +1229,7 @@ namespace com.prirofen.mesh.flash.help
             // mainTabControl
             // 
             this.mainTabControl.Alignment = System.Windows.Forms.TabAlignment.Left;
-            this.mainTabControl.Controls.Add(this.indexTab);
+            this.mainTabControl.Controls.Add(this.referenceTab);
             this.mainTabControl.Controls.Add(this.searchTabPage);
             this.mainTabControl.Controls.Add(this.onlineSearchTab);
             this.mainTabControl.Dock = System.Windows.Forms.DockStyle.Left;
@@ -1241,14 +1241,14 @@ namespace com.prirofen.mesh.flash.help
             this.mainTabControl.TabIndex = 0;
             this.mainTabControl.SelectedIndexChanged += new System.EventHandler(this.mainTabControl_SelectedIndexChanged);
             // 
-            // indexTab
+            // referenceTab
             // 
-            this.indexTab.Controls.Add(this.helpTree);
-            this.indexTab.Location = new System.Drawing.Point(23, 4);
-            this.indexTab.Name = "indexTab";
-            this.indexTab.Size = new System.Drawing.Size(248, 553);
-            this.indexTab.TabIndex = 0;
-            this.indexTab.Text = "Reference";
+            this.referenceTab.Controls.Add(this.helpTree);
+            this.referenceTab.Location = new System.Drawing.Point(23, 4);
+            this.referenceTab.Name = "referenceTab";
+            this.referenceTab.Size = new System.Drawing.Size(248, 553);
+            this.referenceTab.TabIndex = 0;
+            this.referenceTab.Text = "Reference";
             // 
             // searchTabPage
             // 
@@ -2213,7 +2213,7 @@ namespace com.prirofen.mesh.flash.help
             this.browserStartTab.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.helpBrowser)).EndInit();
             this.mainTabControl.ResumeLayout(false);
-            this.indexTab.ResumeLayout(false);
+            this.referenceTab.ResumeLayout(false);
             this.searchTabPage.ResumeLayout(false);
             this.onlineSearchTab.ResumeLayout(false);
             this.searchPanel.ResumeLayout(false);
@@ -3386,7 +3386,7 @@ namespace com.prirofen.mesh.flash.help
 
 		private void referenceTabMenu_Activate(object sender, System.EventArgs e)
 		{
-			this.setMainTab(this.indexTab);
+			this.setMainTab(this.referenceTab);
 		}
 
 		private void searchTabMenu_Activate(object sender, System.EventArgs e)
@@ -3407,7 +3407,7 @@ namespace com.prirofen.mesh.flash.help
 		private void checkItemState()
 		{
 			TabPage tab = this.mainTabControl.SelectedTab;
-			bool reference = tab == this.indexTab;
+			bool reference = tab == this.referenceTab;
 			bool search = (tab == this.searchTabPage);
 			bool plugin = tab == this.onlineSearchTab;
 			this.referenceTabMenu.Enabled = reference == false;
@@ -3438,33 +3438,33 @@ namespace com.prirofen.mesh.flash.help
 		private void editMenu_Popup(object sender, MenuPopupEventArgs e)
 		{
 			FlashTOCTreeNode node = (FlashTOCTreeNode)this.helpTree.SelectedNode;
-			bool currentTabBool = this.mainTabControl.SelectedTab == this.indexTab;
+			bool onReferenceTab = this.mainTabControl.SelectedTab == this.referenceTab;
 			bool nullNode = node == null;
 			bool nodeUrl = nullNode || node.HelpFileName == null ? false : true;
 			AxSHDocVw.AxWebBrowser browser = this.getBrowserFromTab(this.browserTabControl.SelectedTab);
             
 			this.findInDocMenu.Enabled = browser.Document != null;
-			this.copyNodeNameMenu.Enabled = currentTabBool == true && nullNode == false;
-			this.copyNodePathMenu.Enabled = currentTabBool == true && nullNode == false;
-			this.findNextNodeMenu.Enabled = nullNode == false && currentTabBool != false && lastFindArgs != null;
-			this.findNodeMenu.Enabled = nullNode == true ? false : currentTabBool;
-			this.openInNewTabMenu.Enabled = currentTabBool == false || nullNode == true ? false : nodeUrl;
-			this.openInBrowserMenu.Enabled = currentTabBool == true && nullNode == false;
+			this.copyNodeNameMenu.Enabled = onReferenceTab == true && nullNode == false;
+			this.copyNodePathMenu.Enabled = onReferenceTab == true && nullNode == false;
+			this.findNextNodeMenu.Enabled = nullNode == false && onReferenceTab != false && lastFindArgs != null;
+			this.findNodeMenu.Enabled = nullNode == true ? false : onReferenceTab;
+			this.openInNewTabMenu.Enabled = onReferenceTab == false || nullNode == true ? false : nodeUrl;
+			this.openInBrowserMenu.Enabled = onReferenceTab == true && nullNode == false;
 		}
 
 		private void viewMenu_Popup(object sender, MenuPopupEventArgs e)
 		{
 			TreeNode node = this.helpTree.SelectedNode;
-			bool currentTabBool = this.mainTabControl.SelectedTab == this.indexTab;
+			bool onReferenceTab = this.mainTabControl.SelectedTab == this.referenceTab;
 			bool nullNode = node == null;
 			bool childNodes = nullNode == false && node.Nodes.Count > 0 ;
 
-			this.openAllNodesMenu.Enabled = currentTabBool == true;
-			this.closeAllNodesMenu.Enabled = currentTabBool == true;
-			this.viewCloseAllNodesHereMenuItem.Enabled = nullNode == true || currentTabBool == false ? false : childNodes;
-			this.viewCloseNodeMenuItem.Enabled = nullNode == false && currentTabBool != false && childNodes != false && node.IsExpanded;
-			this.viewOpenAllNodesHereMenuItem.Enabled = nullNode == true || currentTabBool == false ? false : childNodes;
-			this.viewOpenNodeMenuItem.Enabled = currentTabBool == true && nullNode == false && childNodes != false && node.IsExpanded == false;
+			this.openAllNodesMenu.Enabled = onReferenceTab == true;
+			this.closeAllNodesMenu.Enabled = onReferenceTab == true;
+			this.viewCloseAllNodesHereMenuItem.Enabled = nullNode == true || onReferenceTab == false ? false : childNodes;
+			this.viewCloseNodeMenuItem.Enabled = nullNode == false && onReferenceTab != false && childNodes != false && node.IsExpanded;
+			this.viewOpenAllNodesHereMenuItem.Enabled = nullNode == true || onReferenceTab == false ? false : childNodes;
+			this.viewOpenNodeMenuItem.Enabled = onReferenceTab == true && nullNode == false && childNodes != false && node.IsExpanded == false;
 		}
 
 		private void treeContextMenu_BeforePopup(object sender, MenuPopupEventArgs e)
