@@ -67,12 +67,12 @@ namespace com.prirofen.mesh.flash.help.search
 			set {
 				// An address without an http or https scheme gets "http://"; its case is kept, and
 				// a null value throws here.
-				string x = value;
-				if(x.ToLower().IndexOf("http://") != 0 && x.ToLower().IndexOf("https://") != 0)
+				string address = value;
+				if(address.ToLower().IndexOf("http://") != 0 && address.ToLower().IndexOf("https://") != 0)
 				{
-					x = "http://" + x;
+					address = "http://" + address;
 				}
-				action = x;
+				action = address;
 			}
 		}
 		public string InputValue

@@ -346,19 +346,19 @@ namespace com.prirofen.mesh.flash.help
 				// Every node must carry a "name" attribute; a missing one throws and the whole
 				// node is dropped.
 				String display = node.Attributes.GetNamedItem("name").InnerText;
-				ResourceMenuItem i = new ResourceMenuItem(display);
-				i.Activate += new MenuButtonItem.ActivateEventHandler(rs_Activate);
-				i.Select += new EventHandler(menuSelected);
+				ResourceMenuItem item = new ResourceMenuItem(display);
+				item.Activate += new MenuButtonItem.ActivateEventHandler(rs_Activate);
+				item.Select += new EventHandler(menuSelected);
 
 				if(name.Equals("folder"))
 				{
-					i.ImageIndex = this.resourceFolderIndex;
+					item.ImageIndex = this.resourceFolderIndex;
 				}
 				else if(name.Equals("item"))
 				{
 					// Only "item" elements carry a url; a folder keeps a null Url.
-					i.Url = node.Attributes.GetNamedItem("url").InnerText;
-					i.ImageIndex = resourceDocIndex;
+					item.Url = node.Attributes.GetNamedItem("url").InnerText;
+					item.ImageIndex = resourceDocIndex;
 				}
 
                 
@@ -368,11 +368,11 @@ namespace com.prirofen.mesh.flash.help
 					ResourceMenuItem child = parseResourceNode(n);
 					if(child != null)
 					{
-						i.MenuItems.Add(child);
+						item.MenuItems.Add(child);
 					}
 				}
 
-				return i;
+				return item;
 			}
 			catch(Exception e)
 			{
@@ -402,10 +402,10 @@ namespace com.prirofen.mesh.flash.help
 			XmlNodeList nl = root.ChildNodes;
 			foreach(XmlNode n in nl)
 			{
-				ResourceMenuItem i = parseResourceNode(n);
-				if(i != null)
+				ResourceMenuItem item = parseResourceNode(n);
+				if(item != null)
 				{
-					this.goMenu.MenuItems.Add(i);
+					this.goMenu.MenuItems.Add(item);
 				}
 			}
 		}
@@ -907,10 +907,10 @@ namespace com.prirofen.mesh.flash.help
 						{	
 							// The index is keyed by its own Name, which also becomes the filter
 							// list text; searchIndexButton_Click matches the two by that string.
-							com.prirofen.mesh.flash.help.search.FlashSearchIndex i = new com.prirofen.mesh.flash.help.search.FlashSearchIndex(Path.Combine(dirName, "help_search_index.xml"), true);
-							this.searchIndexes.Add(i.Name, i);
+							com.prirofen.mesh.flash.help.search.FlashSearchIndex searchIndex = new com.prirofen.mesh.flash.help.search.FlashSearchIndex(Path.Combine(dirName, "help_search_index.xml"), true);
+							this.searchIndexes.Add(searchIndex.Name, searchIndex);
 							// New filters start checked, so every index is searched by default.
-							searchFilterListBox.Items.Add(i.Name, true);
+							searchFilterListBox.Items.Add(searchIndex.Name, true);
 						}
 						catch(Exception e)
 						{
@@ -3301,10 +3301,10 @@ namespace com.prirofen.mesh.flash.help
 				string args = reader.ReadToEnd();
             
 				CommandLineEventArgs e1 = new CommandLineEventArgs(args);
-				object[] temp = { this, e1 };
+				object[] invokeArgs = { this, e1 };
 				// The watcher raises events on a pool thread, so the arguments are passed to the
 				// UI thread.
-				this.Invoke(new CommandLineEventHandler(OnCommandLineArgs), temp);
+				this.Invoke(new CommandLineEventHandler(OnCommandLineArgs), invokeArgs);
 			}
 			finally
 			{

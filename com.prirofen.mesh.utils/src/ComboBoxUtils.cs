@@ -43,17 +43,17 @@ namespace com.prirofen.mesh.utils
 		}
 
 
-		public static int  ContainsString(ComboBox lb, System.String searchStr)
+		public static int  ContainsString(ComboBox combo, System.String searchStr)
 		{
-			ComboBox.ObjectCollection comItems = lb.Items;
+			ComboBox.ObjectCollection comItems = combo.Items;
 			{
 				int numItems = comItems.Count;
 				for (int i = 0; i < numItems; i++)
 				{
-					System.Object tempObject = comItems[i];
+					System.Object item = comItems[i];
 					// Null items are skipped; the match is exact and case-sensitive, and -1 means
 					// not found.
-					if (tempObject != null && tempObject.ToString().Equals(searchStr))
+					if (item != null && item.ToString().Equals(searchStr))
 						return i;
 				}
 			}
