@@ -3410,9 +3410,9 @@ namespace com.prirofen.mesh.flash.help
 			bool reference = tab == this.referenceTab;
 			bool search = (tab == this.searchTabPage);
 			bool plugin = tab == this.onlineSearchTab;
-			this.referenceTabMenu.Enabled = reference == false;
-			this.searchTabMenu.Enabled = search == false;
-			this.pluginsTabMenu.Enabled = plugin == false;
+			this.referenceTabMenu.Enabled = !reference;
+			this.searchTabMenu.Enabled = !search;
+			this.pluginsTabMenu.Enabled = !plugin;
 
 			this.copyNodeNameMenu.Enabled = reference;
 			this.copyNodePathMenu.Enabled = reference;
@@ -3421,16 +3421,16 @@ namespace com.prirofen.mesh.flash.help
 
 			FlashTOCTreeNode node = (FlashTOCTreeNode)this.helpTree.SelectedNode;
 			bool nullNode = node == null;
-			bool fileNode = nullNode ? false : node.HelpFileName != null;
+			bool fileNode = !nullNode && node.HelpFileName != null;
 			// Open in new tab needs the Reference tab, a selected node and a node with a file.
-			this.openInNewTabMenu.Enabled = reference == false || nullNode ? false : fileNode; 
-			this.openInBrowserMenu.Enabled = reference == true && nullNode == false;
+			this.openInNewTabMenu.Enabled = reference && !nullNode && fileNode;
+			this.openInBrowserMenu.Enabled = reference && !nullNode;
 
 			this.openAllNodesMenu.Enabled = reference;
 			this.closeAllNodesMenu.Enabled = reference;
-			this.viewCloseAllNodesHereMenuItem.Enabled = reference == false || nullNode == true ? false : true;
+			this.viewCloseAllNodesHereMenuItem.Enabled = reference && !nullNode;
 			this.viewCloseNodeMenuItem.Enabled = reference;
-			this.viewOpenAllNodesHereMenuItem.Enabled = reference == false || nullNode == true ? false : true;
+			this.viewOpenAllNodesHereMenuItem.Enabled = reference && !nullNode;
 			this.viewOpenNodeMenuItem.Enabled = reference;
 			this.checkFilterControls();
 		}
@@ -3440,16 +3440,16 @@ namespace com.prirofen.mesh.flash.help
 			FlashTOCTreeNode node = (FlashTOCTreeNode)this.helpTree.SelectedNode;
 			bool onReferenceTab = this.mainTabControl.SelectedTab == this.referenceTab;
 			bool nullNode = node == null;
-			bool nodeUrl = nullNode || node.HelpFileName == null ? false : true;
+			bool fileNode = !nullNode && node.HelpFileName != null;
 			AxSHDocVw.AxWebBrowser browser = this.getBrowserFromTab(this.browserTabControl.SelectedTab);
             
 			this.findInDocMenu.Enabled = browser.Document != null;
-			this.copyNodeNameMenu.Enabled = onReferenceTab == true && nullNode == false;
-			this.copyNodePathMenu.Enabled = onReferenceTab == true && nullNode == false;
-			this.findNextNodeMenu.Enabled = nullNode == false && onReferenceTab != false && lastFindArgs != null;
-			this.findNodeMenu.Enabled = nullNode == true ? false : onReferenceTab;
-			this.openInNewTabMenu.Enabled = onReferenceTab == false || nullNode == true ? false : nodeUrl;
-			this.openInBrowserMenu.Enabled = onReferenceTab == true && nullNode == false;
+			this.copyNodeNameMenu.Enabled = onReferenceTab && !nullNode;
+			this.copyNodePathMenu.Enabled = onReferenceTab && !nullNode;
+			this.findNextNodeMenu.Enabled = !nullNode && onReferenceTab && lastFindArgs != null;
+			this.findNodeMenu.Enabled = !nullNode && onReferenceTab;
+			this.openInNewTabMenu.Enabled = onReferenceTab && !nullNode && fileNode;
+			this.openInBrowserMenu.Enabled = onReferenceTab && !nullNode;
 		}
 
 		private void viewMenu_Popup(object sender, MenuPopupEventArgs e)
@@ -3457,14 +3457,14 @@ namespace com.prirofen.mesh.flash.help
 			TreeNode node = this.helpTree.SelectedNode;
 			bool onReferenceTab = this.mainTabControl.SelectedTab == this.referenceTab;
 			bool nullNode = node == null;
-			bool childNodes = nullNode == false && node.Nodes.Count > 0 ;
+			bool childNodes = !nullNode && node.Nodes.Count > 0;
 
-			this.openAllNodesMenu.Enabled = onReferenceTab == true;
-			this.closeAllNodesMenu.Enabled = onReferenceTab == true;
-			this.viewCloseAllNodesHereMenuItem.Enabled = nullNode == true || onReferenceTab == false ? false : childNodes;
-			this.viewCloseNodeMenuItem.Enabled = nullNode == false && onReferenceTab != false && childNodes != false && node.IsExpanded;
-			this.viewOpenAllNodesHereMenuItem.Enabled = nullNode == true || onReferenceTab == false ? false : childNodes;
-			this.viewOpenNodeMenuItem.Enabled = onReferenceTab == true && nullNode == false && childNodes != false && node.IsExpanded == false;
+			this.openAllNodesMenu.Enabled = onReferenceTab;
+			this.closeAllNodesMenu.Enabled = onReferenceTab;
+			this.viewCloseAllNodesHereMenuItem.Enabled = !nullNode && onReferenceTab && childNodes;
+			this.viewCloseNodeMenuItem.Enabled = !nullNode && onReferenceTab && childNodes && node.IsExpanded;
+			this.viewOpenAllNodesHereMenuItem.Enabled = !nullNode && onReferenceTab && childNodes;
+			this.viewOpenNodeMenuItem.Enabled = onReferenceTab && !nullNode && childNodes && !node.IsExpanded;
 		}
 
 		private void treeContextMenu_BeforePopup(object sender, MenuPopupEventArgs e)
@@ -3472,23 +3472,23 @@ namespace com.prirofen.mesh.flash.help
 			FlashTOCTreeNode node = (FlashTOCTreeNode)this.helpTree.SelectedNode;
 			bool nullNode = node == null;
 			bool childNodes = node.Nodes.Count > 0;
-			bool fileNode = node.HelpFileName == null ? false : true;
+			bool fileNode = node.HelpFileName != null;
 
 			this.copyNodeNameContext.Enabled = !nullNode;
 			this.copyNodePathContext.Enabled = !nullNode;
 			this.findNextNodeContext.Enabled = !nullNode && lastFindArgs != null;
 			this.findNodeContext.Enabled = !nullNode;
-			this.closeNodeContext.Enabled = nullNode == false && childNodes != false && node.IsExpanded;
-			this.closeAllNodesContext.Enabled = nullNode == true ? false : childNodes;
-			this.openAllNodesContext.Enabled = nullNode == true ? false : childNodes;
-			this.openNodeContext.Enabled = nullNode == false && childNodes != false && node.IsExpanded == false;
+			this.closeNodeContext.Enabled = !nullNode && childNodes && node.IsExpanded;
+			this.closeAllNodesContext.Enabled = !nullNode && childNodes;
+			this.openAllNodesContext.Enabled = !nullNode && childNodes;
+			this.openNodeContext.Enabled = !nullNode && childNodes && !node.IsExpanded;
 			this.openInNewTabContext.Enabled = fileNode;
 			this.openInBrowserContext.Enabled = !nullNode;
 
 			// Livedocs is offered only for file nodes whose tree path contains "ActionScript
 			// Dictionary".
 			bool liveDocEntity = node.FullPath.IndexOf("ActionScript Dictionary") > -1;
-			this.livedocsContext.Enabled = fileNode == false ? false : liveDocEntity;
+			this.livedocsContext.Enabled = fileNode && liveDocEntity;
 		}
 
 		private string getRootNodeName(TreeNode node)
