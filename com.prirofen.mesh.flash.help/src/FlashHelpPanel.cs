@@ -504,6 +504,9 @@ namespace com.prirofen.mesh.flash.help
 		private void init()
 		{
 			var t = new System.Threading.Thread(StartSplash);
+			// A background thread, so a splash loop left running after a failed init does not keep
+			// the process alive.
+			t.IsBackground = true;
 			t.Start();
 
 			// Retries every 10 ms until the splash window has a handle and the first status update
