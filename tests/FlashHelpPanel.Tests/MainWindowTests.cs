@@ -19,6 +19,8 @@ namespace com.prirofen.mesh.flash.help.tests
 		private readonly string book;
 		private readonly List<FlashHelpPanel> panels = new List<FlashHelpPanel>();
 		private readonly List<string> messageBoxes = new List<string>();
+		// Mono raises Application.Idle on every thread with a message loop, the splash's too.
+		private readonly System.Threading.Thread testThread = System.Threading.Thread.CurrentThread;
 		private readonly string version = ((AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(
 			typeof(FlashHelpPanel).Assembly, typeof(AssemblyInformationalVersionAttribute))).InformationalVersion;
 
@@ -44,6 +46,10 @@ namespace com.prirofen.mesh.flash.help.tests
 		/// </summary>
 		private void closeMessageBoxes(object sender, EventArgs e)
 		{
+			if (System.Threading.Thread.CurrentThread != this.testThread)
+			{
+				return;
+			}
 			foreach (Form form in Application.OpenForms)
 			{
 				if (form.GetType().Name == "MessageBoxForm")
@@ -503,9 +509,14 @@ namespace com.prirofen.mesh.flash.help.tests
 		/// </summary>
 		private static void whenShown(Predicate<Form> fits, Action<Form> user)
 		{
+			System.Threading.Thread testThread = System.Threading.Thread.CurrentThread;
 			EventHandler shown = null;
 			shown = delegate
 			{
+				if (System.Threading.Thread.CurrentThread != testThread)
+				{
+					return;
+				}
 				foreach (Form form in Application.OpenForms)
 				{
 					if (fits(form))
